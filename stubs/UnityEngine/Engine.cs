@@ -314,10 +314,19 @@ namespace UnityEngine
 
         // ---- the frame ----
 
+        static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
+
+        static int ExecutionOrder(Type t)
+        {
+            if (!executionOrder.TryGetValue(t, out int o))
+                executionOrder[t] = o = t.GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0;
+            return o;
+        }
+
         static IEnumerable<MonoBehaviour> Scripts()
         {
             return components.OfType<MonoBehaviour>()
-                .OrderBy(m => m.GetType().GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0)
+                .OrderBy(m => ExecutionOrder(m.GetType()))
                 .ThenBy(m => m.order)
                 .ToList();
         }
