@@ -111,7 +111,7 @@ public class NPCTalk : MonoBehaviour
                     }
                     if (target == 8)
                     {
-                        HubCanvas.conv = "ELIMINATE A PAMP GURADIAN ON FLOOR -" + floorGoal.ToString();
+                        HubCanvas.conv = "ELIMINATE A PAMP GUARDIAN ON FLOOR -" + floorGoal.ToString();
                     }
 
                     if (chalTarget == 1)
