@@ -115,8 +115,8 @@ public class GameOver : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts a completed mission as failed if it leaves for the hub unreported; mishStated makes
-    /// that happen once.
+    /// Counts an unfinished mission as failed if it leaves for the hub unreported; a completed one
+    /// is already recorded, and mishStated makes the count happen once.
     /// </summary>
     public void Hub()
     {
