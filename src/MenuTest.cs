@@ -46,11 +46,6 @@ public class MenuTest : MonoBehaviour
 
     void Update()
     {
-        for (int i = 0; i < pans.Length; i++)
-        {
-            pans[i].SetActive(i == panOpen);
-        }
-
         if (pauseSettings)
         {
             settingsPan.SetActive(true);
@@ -81,6 +76,11 @@ public class MenuTest : MonoBehaviour
             Cursor.visible = true;
             Cursor.lockState = CursorLockMode.None;
             menu = 0;
+        }
+
+        for (int i = 0; i < pans.Length; i++)
+        {
+            pans[i].SetActive(i == panOpen);
         }
     }
 

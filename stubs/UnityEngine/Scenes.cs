@@ -37,6 +37,8 @@ namespace UnityEngine.SceneManagement
             active = next;
             Host.loaded.Add(next.name);
             Host.sceneBuilder?.Invoke(next.name);
+            // A new object that destroys itself in Awake (a duplicate of a kept one) is gone before its first frame.
+            foreach (Object o in Engine.pendingDestroy.ToList()) { Engine.pendingDestroy.Remove(o); Engine.DestroyNow(o); }
         }
 
         internal static void Open(string name) => active = new Scene { name = name, buildIndex = Host.scenes.IndexOf(name) };
