@@ -1,6 +1,7 @@
 // The start. The engine loads the scripts from scenes, which are not written here, so this program plays the
 // engine's part: it builds the settings menu's objects in code, clicks a few options as the buttons would,
-// applies them and prints the labels and the applied values.
+// applies them and prints the labels and the applied values; then it builds the main menu (MenuTest with its
+// panels, the logo, the progress panel), clicks Back and Restart and prints the open panel and the logo.
 using System;
 using UnityEngine;
 using UnityEngine.PostProcessing;
@@ -13,6 +14,12 @@ static class Program
         Button b = Host.Make<Button>(name);
         Host.Make<Text>(name + " label").transform.parent = b.transform;
         return b;
+    }
+
+    static void ShowMenu(MenuTest menu, GameObject logo)
+    {
+        foreach (GameObject pan in menu.pans)
+            if (pan.activeSelf) Console.WriteLine("  open panel: " + pan.name + ", logo " + (logo.activeSelf ? "shown" : "hidden"));
     }
 
     static void Main()
@@ -52,5 +59,30 @@ static class Program
         Console.WriteLine("Applied: screen " + Screen.width + " x " + Screen.height + (Screen.fullScreen ? " fullscreen" : " windowed")
             + ", bloom " + (settings.post.bloom.enabled ? "on" : "off") + ", grain " + (settings.post.grain.enabled ? "on" : "off")
             + ", vsync " + QualitySettings.vSyncCount + ", shadows " + QualitySettings.shadows + ", CRT " + (crt.enabled ? "on" : "off"));
+
+        // The main menu: the panels are MenuTest's children, so they stay with it across scenes.
+        GameObject root = Host.Make("Main menu", active: false);
+        MenuTest mainMenu = root.AddComponent<MenuTest>();
+        mainMenu.pans = new GameObject[5];
+        for (int i = 0; i < mainMenu.pans.Length; i++)
+        {
+            mainMenu.pans[i] = Host.Make(i == 0 ? "main menu (0)" : "panel " + i);
+            mainMenu.pans[i].transform.parent = root.transform;
+        }
+        root.SetActive(true);
+        GameObject logo = Host.Make("logo");
+        Host.Make<CRTMenuCanvas>("Menu canvas").logo = logo;
+        ProgressMenu progress = Host.Make<ProgressMenu>("Progress");
+        Host.Frames(3);
+        Console.WriteLine("Main menu");
+        ShowMenu(mainMenu, logo);
+        Console.WriteLine("Clicked: Back");
+        progress.Back();
+        Host.Frame();
+        ShowMenu(mainMenu, logo);
+        Console.WriteLine("Clicked: Restart");
+        progress.Restart();
+        Host.Frame();
+        ShowMenu(mainMenu, logo);
     }
 }
