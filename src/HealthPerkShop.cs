@@ -231,10 +231,12 @@ public class HealthPerkShop : MonoBehaviour
                     // checking it.
                     if(Input.GetKeyDown(KeyCode.E) && RandomMaster.powerOut > 0)
                     {
-                        // Clears any perk panel already showing so it can show this purchase.
+                        // Clears any perk panel already showing so it can show this purchase. The
+                        // flag is cleared too, as ChallengePan only updates it in its next Update.
                         if(ChallengePan.perkShowing)
                         {
                             ChallengePan.perkTimer = 0;
+                            ChallengePan.perkShowing = false;
                         }
 
                         // The purchase counter goes up before Buy, which checks golds and stock
