@@ -56,7 +56,8 @@ public class PowerDoor : MonoBehaviour {
 			powered = powerScript.powered;
 		}
 
-		if (powered) 
+		// Moves only once its start and target are recorded.
+		if (powered && gotPos) 
 		{
 
 			float step = openSpeed * Time.deltaTime;
