@@ -94,7 +94,7 @@ public class turretScript : MonoBehaviour {
         if (UpgradePan.turretRate != 0)
         {
             // Example: turretRate 4 gives menuRate 1, one second off the reload.
-            menuRate = UpgradePan.turretRate / 4;
+            menuRate = UpgradePan.turretRate / 4f;
         }
         else {
             menuRate = 0f;
