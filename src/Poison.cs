@@ -51,6 +51,13 @@ public class Poison : MonoBehaviour {
 			isOn = false;
 			aud.volume = 0;
 		}
+		// A closed vent overrides the timer above, before the gas is shown or can hurt.
+		if (RandomMaster.ventClosed == 1) {
+			steam.SetActive (false);
+			poison.SetActive (false);
+			aud.volume = 0;
+			isOn = false;
+		}
 		poison.SetActive (isOn);
 		if (isOn == true) {
 			hurtTime -= Time.deltaTime;
@@ -63,14 +70,6 @@ public class Poison : MonoBehaviour {
 				CanvasCont.hp -= RandomMaster.level;
 			CanvasCont.panTime = 0.5f;
 			CanvasCont.panCol = 3;
-		}
-		// A closed vent overrides everything above. The poison object may still show for part of a
-		// frame because it was set active earlier in Update.
-		if (RandomMaster.ventClosed == 1) {
-			steam.SetActive (false);
-			poison.SetActive (false);
-			aud.volume = 0;
-			isOn = false;
 		}
 	}
 
