@@ -150,7 +150,7 @@ public class Armoury : MonoBehaviour {
 			rate	= 1.5f;
 			heat	= 18;
 			crit	= 16;
-			acc	= 3f;
+			acc	= 5f;
 			perkT.color	= Color.red;
 			perkT.text	= "BURNING BULLETS";
 		}

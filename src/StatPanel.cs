@@ -1154,14 +1154,14 @@ public class StatPanel : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Advances one level when xp has reached the threshold. The sound is requested on every call,
-	/// but the level only moves while the level-up popup is idle. Otherwise it waits for a later
-	/// frame.
+	/// Advances one level when xp has reached the threshold, and requests the level-up sound
+	/// when it does. The level only moves while the level-up popup is idle. Otherwise it waits
+	/// for a later frame.
 	/// </summary>
 	void LevelUp(){
 		if (exp >= xpToNextLevel) {
-			AudioPlayer.lvlUpPlay = 5;
 			if (ChallengePan.lvlShowing == false) {
+				AudioPlayer.lvlUpPlay = 5;
 				ChallengePan.lvlTimer = 5f;
 				xpLastLevel = xpToNextLevel;
 				// The next threshold is twice the current one plus 220: 300, 820, 1860, 3940 and

@@ -298,7 +298,12 @@ public class UpgradePan : MonoBehaviour {
     }
 
 
-    void Update ()
+    /// <summary>
+    /// Rebuilds every level-dependent cost from the current levels. Update calls it each frame,
+    /// and the Min methods call it after lowering a level so the refund is the price of the
+    /// level sold.
+    /// </summary>
+    void Prices ()
     {
         // Costs are rebuilt every frame from the current level, so each purchase raises the price
         // of the next one. Example: damage 2 costs 6 + 2*2 = 10.
@@ -321,6 +326,11 @@ public class UpgradePan : MonoBehaviour {
         // The product of two rounded terms grows about quadratically. Example: regen 1 gives 12 +
         // 5*2 = 22.
         regenCost = 12 + (Mathf.RoundToInt(regen * 4.8f) * Mathf.RoundToInt(regen * 1.8f));
+    }
+
+    void Update ()
+    {
+        Prices();
 
         // Only one page is active at a time; screen stays within 1..3 through NextScreen and
         // PrevScreen.
@@ -789,14 +799,15 @@ public class UpgradePan : MonoBehaviour {
     }
 
     /// <summary>
-    /// Refunds return the current cost, which was computed at the higher level, so buying and then
-    /// selling gives back the full price paid.
+    /// Refunds return the cost rebuilt at the lowered level, which is the price the level sold was
+    /// bought for, so buying and then selling gives back the full price paid.
     /// </summary>
     public void ExDamMin()
     {
         if (explodeDam > 25)
         {
             explodeDam -= 10;
+            Prices();
             CanvasCont.yourPamps += explodeDamCost;
         }
     }
@@ -815,6 +826,7 @@ public class UpgradePan : MonoBehaviour {
         if (damage > 0)
         {
             damage--;
+            Prices();
             CanvasCont.yourPamps += damageCost;
         }
     }
@@ -833,6 +845,7 @@ public class UpgradePan : MonoBehaviour {
         if (grens > 4)
         {
             grens -= 4;
+            Prices();
             CanvasCont.yourPamps += grenCost;
         }
     }
@@ -851,6 +864,7 @@ public class UpgradePan : MonoBehaviour {
         if (hp > 100)
         {
             hp -= 10;
+            Prices();
             CanvasCont.yourPamps += hpCost;
         }
     }
@@ -887,6 +901,7 @@ public class UpgradePan : MonoBehaviour {
         if (regen > 0)
         {
             regen--;
+            Prices();
             CanvasCont.yourPamps += regenCost;
         }
     }
@@ -942,6 +957,7 @@ public class UpgradePan : MonoBehaviour {
         if (ability > 1)
         {
             ability--;
+            Prices();
             CanvasCont.yourPamps += abilityCost;
         }
     }
@@ -978,6 +994,7 @@ public class UpgradePan : MonoBehaviour {
         if (cooldown > 0)
         {
             cooldown--;
+            Prices();
             CanvasCont.yourPamps += coolCost;
         }
     }
@@ -1014,6 +1031,7 @@ public class UpgradePan : MonoBehaviour {
         if (startingAmmo > 50)
         {
             startingAmmo -= 25;
+            Prices();
             CanvasCont.yourPamps += ammoCost;
         }
     }
@@ -1054,6 +1072,7 @@ public class UpgradePan : MonoBehaviour {
         if (startingGold > 1)
         {
             startingGold -= 100;
+            Prices();
             CanvasCont.yourPamps += goldCost;
         }
     }
