@@ -20,11 +20,12 @@ namespace Steamworks
                 deliver();
         }
 
-        // Stand-in only: a call made, with the result Steam will give for it.
+        // Stand-in only: a call made, with the result Steam will give for it (null: none a CallResult here waits for).
         internal static SteamAPICall_t Queue(object result)
         {
             lastCall++;
-            results[lastCall] = result;
+            if (result != null)
+                results[lastCall] = result;
             return new SteamAPICall_t { m_SteamAPICall = lastCall };
         }
 
