@@ -187,12 +187,15 @@ public class EnemySpawnZone : MonoBehaviour
             }
         }
         
-        // If canReachPlayer is still false, Spawn does nothing and instantlySpawnned stays false,
-        // yet the zone is deactivated anyway, so it may never spawn.
+        // Until canReachPlayer is true, Spawn does nothing and instantlySpawnned stays false, so
+        // the zone tries again each frame and switches off only once it has spawned.
         if(instantSpawn == true && instantlySpawnned == false)
         {
             Spawn();
-            gameObject.SetActive(false);
+            if(instantlySpawnned == true)
+            {
+                gameObject.SetActive(false);
+            }
         }
 
         reachCheck -= Time.deltaTime;

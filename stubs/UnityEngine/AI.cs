@@ -1,5 +1,5 @@
 // Stand-in for the engine's (Unity's) navigation: no navmesh is baked; an agent walks straight toward its
-// destination at its speed, and the host sets what status paths get.
+// destination at its speed (halting stoppingDistance short of it), and the host sets what status paths get.
 using System.Collections.Generic;
 
 namespace UnityEngine.AI
@@ -18,6 +18,7 @@ namespace UnityEngine.AI
 
         public float speed { get; set; } = 3.5f;
         public bool isStopped { get; set; }
+        public float stoppingDistance { get; set; }
         public NavMeshPath path { get; } = new NavMeshPath();
 
         public bool SetDestination(Vector3 target)
@@ -36,7 +37,8 @@ namespace UnityEngine.AI
         internal void Move(float dt)
         {
             if (destroyed || !enabled || !gameObject.activeInHierarchy || isStopped || destination == null) return;
-            transform.position = Vector3.MoveTowards(transform.position, destination.Value, speed * dt);
+            float left = Vector3.Distance(transform.position, destination.Value) - stoppingDistance;
+            if (left > 0) transform.position = Vector3.MoveTowards(transform.position, destination.Value, System.Math.Min(speed * dt, left));
         }
     }
 
