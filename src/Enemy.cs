@@ -24,7 +24,7 @@ public class Enemy : MonoBehaviour
 
     public GameObject bullet;
     public Transform muzzle;
-    public GameObject[] drops;
+    public GameObject[] drops = new GameObject[0];
 
     private NavMeshAgent agent;
     private LaserGun laser;
