@@ -86,7 +86,7 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        public readonly List<Vector3> positions = new List<Vector3>();
+        public readonly List<Vector3> positions = new List<Vector3> { Vector3.zero, Vector3.zero };
         public float startWidth, endWidth;
         public Color startColor = Color.white, endColor = Color.white;
 
