@@ -136,7 +136,8 @@ namespace UnityEngine
                 GameObject copy = CloneTree(c.gameObject, position, rotation, true);
                 return (T)(Object)copy.components[c.gameObject.components.IndexOf(c)];
             }
-            if (original is ScriptableObject || original is Material || original is Mesh)
+            if (original is Material material) return (T)(Object)new Material(material) { name = original.name + "(Clone)" };
+            if (original is ScriptableObject || original is Mesh)
             {
                 var o = (T)Activator.CreateInstance(original.GetType(), true);
                 CopyFields(original, o, new Dictionary<Object, Object>());
