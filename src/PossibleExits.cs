@@ -65,6 +65,7 @@ public class PossibleExits : MonoBehaviour {
 						doneOtherWall = true;
 					} else if (otherWallisReady == true) {
 						transform.position = otherExit.transform.position;
+						done = true;
 					}
 				}
 			}
