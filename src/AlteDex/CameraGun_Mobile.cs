@@ -48,8 +48,7 @@ namespace AlteDex
 					Forcefield_Mobile ff = hit.transform.gameObject.GetComponent<Forcefield_Mobile>();
 					if(ff!=null)
 					{
-						// Shield hits from this gun always use strength 1; hitPower is not passed.
-						ff.OnHit(hit.point, 1f);
+						ff.OnHit(hit.point, hitPower);
 						if(ShieldHitSFX.Length > 0)
 						{
 							
@@ -81,7 +80,7 @@ namespace AlteDex
 			if(Input.GetKey(KeyCode.E))
 			{
 				// hitPower changes by 0.1 per frame while a key is held, so the rate depends on
-				// frame rate. It is only shown in the label.
+				// frame rate.
 				hitPower += 0.1f;
 			}
 			else if(Input.GetKey(KeyCode.Q))
