@@ -20,6 +20,8 @@ public class J37LevelGeneration
         GameObject g = Host.Make("room" + number, tag);
         g.transform.parent = holder;
         g.AddComponent<Renderer>();
+        g.AddComponent<MeshFilter>().sharedMesh = new Mesh();
+        g.AddComponent<NavMeshSourceTag>();
         RoomMaker r = g.AddComponent<RoomMaker>();
         r.roomNumber = number;
         r.rooms = new List<GameObject>();
@@ -57,6 +59,7 @@ public class J37LevelGeneration
         Difficulty.dif = 1;
         NextLevelCont.extraSelect = 0;
         NextLevelCont.length = 0;
+        NavMeshSourceTag.m_Meshes.Clear();
         Transform holder = Host.Make("prefabs", active: false).transform;
         RoomMaker a = Room(holder, 1), b = Room(holder, 2), c = Room(holder, 3), end = Room(holder, 9, "End");
         c.floorMin = 5;
@@ -101,6 +104,9 @@ public class J37LevelGeneration
             room = before;
         }
         Assert.Equal(start.gameObject, room.prev);
+        var sources = new List<NavMeshBuildSource>();
+        NavMeshSourceTag.Collect(ref sources);
+        Assert.Equal(9, sources.Count);
         // Each room B placed an extension or a stopper; some exits walled their own spot.
         int bs = System.Array.FindAll(built, g => g.GetComponent<RoomMaker>().roomNumber == 2).Length;
         Assert.Equal(bs, GameObject.FindGameObjectsWithTag("Ext").Length);
