@@ -19,6 +19,7 @@ namespace UnityEngine
     {
         // The shaders in the build; Find gives null for any other name.
         internal static readonly HashSet<string> known = new HashSet<string> { "Standard", "Sprites/Default" };
+        internal static void Reset() { known.Clear(); known.Add("Standard"); known.Add("Sprites/Default"); }
         static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
 
         public static Shader Find(string name) => known.Contains(name) ? new Shader { name = name } : null;

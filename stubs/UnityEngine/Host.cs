@@ -42,6 +42,7 @@ namespace UnityEngine
             EventSystem.current = null;
             Debug.lines.Clear();
             Application.openedURLs.Clear();
+            Shader.Reset();
             Random.InitState(seed);
         }
 
