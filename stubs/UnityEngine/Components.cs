@@ -86,7 +86,8 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        public readonly List<Vector3> positions = new List<Vector3>();
+        // Two points to start with, as the engine's line has.
+        public readonly List<Vector3> positions = new List<Vector3> { Vector3.zero, Vector3.forward };
         public float startWidth, endWidth;
         public Color startColor = Color.white, endColor = Color.white;
 
