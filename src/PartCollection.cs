@@ -34,7 +34,7 @@ public class PartCollection : MonoBehaviour {
 	private bool large;
 
 	// Work bonus
-	private int bonus;
+	private float bonus;
 	private int worthWork;
 
 	// Total worth
@@ -47,8 +47,8 @@ public class PartCollection : MonoBehaviour {
 	void Start () {
 		Instantiate (spawnFlash, transform.position, transform.rotation);
 		pickupTimer = 0;
-		// Percentage pay bonus
-		bonus = Perks.parts / 5;
+		// Pay bonus: 20 % of the worth per Scavenger stack
+		bonus = Perks.parts / 5f;
 		// Size
 		size = Random.Range (0, 10);
 		if (size < 7) {
