@@ -39,6 +39,8 @@ public class J28Hud
         Gun.ammo = 10;
         RandomMaster.level = 4;
         RandomMaster.powerOut = 100;
+        RandomMaster.eliteSpawn = 0;
+        EndRandomy.leaving = DownFloor.activated = false;
         UnderwaterWilson.underwater = false;
         MenuTest.randy = 1;
         CurrentMission.active = false;
