@@ -144,6 +144,7 @@ public class J28Hud
         g.SetActive(true);
         Host.Frame();
         ChallengePan.timer = 1;
+        ChallengePan.lvlTimer = ChallengePan.perkTimer = 0;
         ChallengePan.challenge = "Kill 50";
         Perks.tempBonus = 4;
         RandomMaster.level = 3;
