@@ -58,7 +58,6 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] internal bool keptOnLoad;
         [NonSerialized] internal long order;
-        [NonSerialized] internal bool isAsset;
         bool activeSelfValue = true;
         string tagValue = "Untagged";
 
@@ -77,7 +76,7 @@ namespace UnityEngine
         public string tag { get => tagValue; set => tagValue = value ?? "Untagged"; }
         public bool CompareTag(string t) => tagValue == t;
         public bool activeSelf => activeSelfValue;
-        public bool activeInHierarchy => activeSelfValue && !isAsset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         [Obsolete("the old name of activeSelf / SetActive")]
         public bool active { get => activeInHierarchy; set => SetActive(value); }

@@ -71,15 +71,6 @@ namespace UnityEngine
 
         public static T Make<T>(string name, string tag = "Untagged") where T : Component => Make(name, tag).AddComponent<T>();
 
-        // A prefab: an asset outside the scene (its scripts never run and it is never found), whose Instantiate
-        // copies are active scene objects.
-        public static GameObject Prefab(string name, string tag = "Untagged")
-        {
-            GameObject g = Make(name, tag);
-            g.isAsset = true;
-            return g;
-        }
-
         // Keys for the next frame: Press is let go after one frame; Hold stays down until Release.
         public static void Press(KeyCode key) => Input.pressNext.Add(key);
         public static void Hold(KeyCode key) => Input.holdNext.Add(key);

@@ -32,7 +32,7 @@ namespace UnityEngine.SceneManagement
             if (pending == null) return;
             Scene next = pending.Value;
             pending = null;
-            foreach (GameObject g in Engine.objects.Where(o => o.transform.parent == null && !o.keptOnLoad && !o.isAsset).ToList())
+            foreach (GameObject g in Engine.objects.Where(o => o.transform.parent == null && !o.keptOnLoad).ToList())
                 Engine.DestroyNow(g);
             active = next;
             Host.loaded.Add(next.name);
