@@ -7,6 +7,8 @@ public class J38Atmosphere
 {
     static AudioPlayer Player()
     {
+        AudioPlayer.ammoPlay = AudioPlayer.healthPlay = AudioPlayer.partPlay = AudioPlayer.lvlUpPlay = AudioPlayer.interactPlay =
+            AudioPlayer.buyPlay = AudioPlayer.diePlay = AudioPlayer.splashPlay = AudioPlayer.pampCollectPlay = AudioPlayer.spookyPlay = AudioPlayer.powerupPlay = AudioPlayer.hissPlay = 0;
         AudioPlayer p = Host.Make<AudioSource>("audio").gameObject.AddComponent<AudioPlayer>();
         p.spooky = new AudioClip();
         p.ammo = new AudioClip();

@@ -21,8 +21,6 @@ namespace UnityEngine
         public virtual string name { get => objectName; set => objectName = value; }
         public HideFlags hideFlags { get; set; }
 
-        internal bool Alive => !destroyed;
-
         public static bool operator ==(Object a, Object b)
         {
             bool aNull = a is null || a.destroyed, bNull = b is null || b.destroyed;
@@ -123,7 +121,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value)
         {
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
-                Engine.Call(b, methodName, value == null ? null : new[] { value }, true);
+                Engine.Call(b, methodName, value == null ? null : new[] { value });
         }
 
         public static GameObject FindGameObjectWithTag(string tag) =>
@@ -294,7 +292,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
         public Coroutine StartCoroutine(string methodName) =>
-            Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName, null, true));
+            Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName));
 
         public static void print(object message) => Debug.Log(message);
     }

@@ -64,7 +64,7 @@ namespace UnityEngine
         }
 
         // Calls a method by name whatever its access; an exception is logged and the frame goes on.
-        internal static object Call(MonoBehaviour b, string name, object[] args = null, bool rethrowMissing = false)
+        internal static object Call(MonoBehaviour b, string name, object[] args = null)
         {
             MethodInfo m = Find(b.GetType(), name);
             if (m == null) return null;
