@@ -8,13 +8,6 @@ public class J11Enemy
 {
     GameObject prefabs, enemyPrefab;
 
-    GameObject Child(GameObject parent, string name, string tag = "Untagged")
-    {
-        GameObject g = Host.Make(name, tag);
-        g.transform.parent = parent.transform;
-        return g;
-    }
-
     // Prefabs live under an inactive holder, so they never run but their clones do.
     void Build()
     {
@@ -30,26 +23,26 @@ public class J11Enemy
         Host.Make("player", "Player").AddComponent<Collider>();
         prefabs = Host.Make("prefabs", active: false);
 
-        GameObject shot = Child(prefabs, "shot", "EnemyShot");
+        GameObject shot = Host.Make("shot", "EnemyShot", parent: prefabs);
         shot.AddComponent<AudioSource>();
         EnemyBullet eb = shot.AddComponent<EnemyBullet>();
-        eb.bullet = Child(shot, "glow");
+        eb.bullet = Host.Make("glow", parent: shot);
         eb.bullet.AddComponent<Renderer>();
-        eb.rocket = Child(shot, "rocket");
-        eb.trail = Child(shot, "trail");
+        eb.rocket = Host.Make("rocket", parent: shot);
+        eb.trail = Host.Make("trail", parent: shot);
 
-        enemyPrefab = Child(prefabs, "enemy", "Enemy");
+        enemyPrefab = Host.Make("enemy", "Enemy", parent: prefabs);
         enemyPrefab.AddComponent<Collider>();
         enemyPrefab.AddComponent<NavMeshAgent>();
         Enemy en = enemyPrefab.AddComponent<Enemy>();
         en.bullet = shot;
-        en.muzzle = Child(enemyPrefab, "muzzle").transform;
-        en.drops = new[] { Child(prefabs, "parts", "Parts") };
-        GameObject canvas = Child(enemyPrefab, "canvas");
+        en.muzzle = Host.Make("muzzle", parent: enemyPrefab).transform;
+        en.drops = new[] { Host.Make("parts", "Parts", parent: prefabs) };
+        GameObject canvas = Host.Make("canvas", parent: enemyPrefab);
         canvas.AddComponent<GraphicRaycaster>();
         canvas.AddComponent<EnemyCanvas>();
-        Child(canvas, "bar").AddComponent<Slider>();
-        GameObject smoke = Child(enemyPrefab, "smoke");
+        Host.Make("bar", parent: canvas).AddComponent<Slider>();
+        GameObject smoke = Host.Make("smoke", parent: enemyPrefab);
         smoke.AddComponent<ParticleSystem>();
         smoke.AddComponent<EnemyLowHealthParticles>().dividedBy = 2;
     }
@@ -72,10 +65,10 @@ public class J11Enemy
     Bullet Bullet(bool stun = false)
     {
         Bullet b = Host.Make<Bullet>("bullet");
-        b.bullet = Child(b.gameObject, "glow");
+        b.bullet = Host.Make("glow", parent: b.gameObject);
         b.bullet.AddComponent<Renderer>();
-        b.light = Child(b.gameObject, "light").AddComponent<Light>();
-        b.hit = Child(prefabs, "spark");
+        b.light = Host.Make("light", parent: b.gameObject).AddComponent<Light>();
+        b.hit = Host.Make("spark", parent: prefabs);
         b.stun = stun;
         return b;
     }
@@ -84,10 +77,10 @@ public class J11Enemy
     public void SpawnedEnemyChasesShootsAndPaysOutOnDeath()
     {
         Build();
-        EnemySpawnZone zone = Child(prefabs, "zone").AddComponent<EnemySpawnZone>();
+        EnemySpawnZone zone = Host.Make("zone", parent: prefabs).AddComponent<EnemySpawnZone>();
         zone.transform.position = new Vector3(30, 0, 0);
         zone.enemy = enemyPrefab;
-        zone.plasma = Child(prefabs, "plasma");
+        zone.plasma = Host.Make("plasma", parent: prefabs);
         zone.StandardBoi();
         Enemy e = GameObject.FindGameObjectWithTag("Enemy").GetComponent<Enemy>();
         e.objective = true;

@@ -4,13 +4,6 @@ using Xunit;
 // J12: a bullet knocks an unarmoured enemy head off for the headhunter bonus.
 public class J12HeadFallOff
 {
-    GameObject Child(GameObject parent, string name, string tag = "Untagged")
-    {
-        GameObject g = Host.Make(name, tag);
-        g.transform.parent = parent.transform;
-        return g;
-    }
-
     (Enemy, HeadFallOff, Collider) Build()
     {
         Host.Reset();
@@ -18,13 +11,13 @@ public class J12HeadFallOff
         Perks.headBonus = 2; Perks.headCurrent = 0; Perks.headBonusTime = 0;
         Enemy e = Host.Make("enemy", "Enemy").AddComponent<Enemy>();
         e.maxHealth = 5;
-        GameObject head = Child(e.gameObject, "head", "Head");
+        GameObject head = Host.Make("head", "Head", parent: e.gameObject);
         head.AddComponent<Rigidbody>();
         head.AddComponent<Collider>();
         HeadFallOff h = head.AddComponent<HeadFallOff>();
-        h.armour = Child(head, "armour");
-        h.mySparks = Child(head, "mySparks");
-        h.sparks = Child(e.gameObject, "neckSparks");
+        h.armour = Host.Make("armour", parent: head);
+        h.mySparks = Host.Make("mySparks", parent: head);
+        h.sparks = Host.Make("neckSparks", parent: e.gameObject);
         Collider bullet = Host.Make("bullet", "Bullet").AddComponent<Collider>();
         Host.Frame();
         return (e, h, bullet);

@@ -7,13 +7,6 @@ public class J13Guardian
 {
     GameObject prefabs;
 
-    GameObject Child(GameObject parent, string name, string tag = "Untagged")
-    {
-        GameObject g = Host.Make(name, tag);
-        g.transform.parent = parent.transform;
-        return g;
-    }
-
     EnemyFSpawner Build(int level)
     {
         Host.Reset();
@@ -22,19 +15,19 @@ public class J13Guardian
         Host.Make("player", "Player");
         prefabs = Host.Make("prefabs", active: false);
 
-        GameObject sky = Child(prefabs, "skyLaser", "SkyLaser");
+        GameObject sky = Host.Make("skyLaser", "SkyLaser", parent: prefabs);
         sky.AddComponent<AudioSource>();
         SkyLaser s = sky.AddComponent<SkyLaser>();
         s.sound = new AudioClip();
-        s.laser = Child(sky, "beam");
-        s.light = Child(sky, "light").AddComponent<Light>();
-        s.projector = Child(sky, "warning");
+        s.laser = Host.Make("beam", parent: sky);
+        s.light = Host.Make("light", parent: sky).AddComponent<Light>();
+        s.projector = Host.Make("warning", parent: sky);
 
-        GameObject guardian = Child(prefabs, "guardian", "Enemy");
+        GameObject guardian = Host.Make("guardian", "Enemy", parent: prefabs);
         Enemy e = guardian.AddComponent<Enemy>();
         e.maxHealth = 50; e.range = 5;
-        guardian.AddComponent<EnemyFCont>().bonusDrop = Child(prefabs, "bonus", "Bonus");
-        Child(guardian, "skyPoint").AddComponent<SkyLaserSpawnPoint>().laser = sky;
+        guardian.AddComponent<EnemyFCont>().bonusDrop = Host.Make("bonus", "Bonus", parent: prefabs);
+        Host.Make("skyPoint", parent: guardian).AddComponent<SkyLaserSpawnPoint>().laser = sky;
 
         EnemyFSpawner spawner = Host.Make<EnemyFSpawner>("spawner");
         spawner.gameObject.AddComponent<Renderer>();

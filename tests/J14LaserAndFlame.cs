@@ -6,13 +6,6 @@ public class J14LaserAndFlame
 {
     Collider player;
 
-    GameObject Child(GameObject parent, string name, string tag = "Untagged")
-    {
-        GameObject g = Host.Make(name, tag);
-        g.transform.parent = parent.transform;
-        return g;
-    }
-
     // An enemy 10 units from the player, firing every half second; its gun sits on its muzzle.
     LaserGun Build(bool flame)
     {
@@ -24,16 +17,16 @@ public class J14LaserAndFlame
         GameObject enemy = Host.Make("enemy", active: false);
         Enemy e = enemy.AddComponent<Enemy>();
         e.maxHealth = 10; e.range = 20; e.rateMin = 0.5f; e.rate = 0.5f;
-        e.muzzle = Child(enemy, "muzzle").transform;
+        e.muzzle = Host.Make("muzzle", parent: enemy).transform;
         e.muzzle.gameObject.AddComponent<LineRenderer>().positionCount = 2;
-        Child(e.muzzle.gameObject, "glow").AddComponent<Light>();
+        Host.Make("glow", parent: e.muzzle.gameObject).AddComponent<Light>();
         LaserGun gun = e.muzzle.gameObject.AddComponent<LaserGun>();
         gun.flame = flame;
-        GameObject ouch = Child(prefabs, "ouch", "Ouch");
+        GameObject ouch = Host.Make("ouch", "Ouch", parent: prefabs);
         ouch.AddComponent<SphereCollider>();
         ouch.AddComponent<LaserOuch>();
         gun.ouch = ouch;
-        GameObject fire = Child(prefabs, "flame", "Flame");
+        GameObject fire = Host.Make("flame", "Flame", parent: prefabs);
         fire.AddComponent<Collider>();
         fire.AddComponent<FlamethrowerOuch>();
         e.muzzle.gameObject.AddComponent<flameGun>().flame = fire;

@@ -61,10 +61,12 @@ namespace UnityEngine
 
         public static void AddShader(string name) => Shader.known.Add(name);
 
-        // An object to fill as a scene would: inactive, so Awake runs on SetActive(true) once its fields are set.
-        public static GameObject Make(string name, string tag = "Untagged", bool active = true)
+        // An object to fill as a scene would: inactive, so Awake runs on SetActive(true) once its fields are set;
+        // with a parent, a child of it.
+        public static GameObject Make(string name, string tag = "Untagged", bool active = true, GameObject parent = null)
         {
             var g = new GameObject(name) { tag = tag };
+            if (parent != null) g.transform.parent = parent.transform;
             if (!active) g.SetActive(false);
             return g;
         }
