@@ -61,6 +61,7 @@ static class Program
             + ", vsync " + QualitySettings.vSyncCount + ", shadows " + QualitySettings.shadows + ", CRT " + (crt.enabled ? "on" : "off"));
 
         // The main menu: the panels are MenuTest's children, so they stay with it across scenes.
+        Host.OpenScene("menu");
         GameObject root = Host.Make("Main menu", active: false);
         MenuTest mainMenu = root.AddComponent<MenuTest>();
         mainMenu.pans = new GameObject[5];

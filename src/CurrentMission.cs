@@ -50,12 +50,9 @@ public class CurrentMission : MonoBehaviour
             }
             if (chalTarget == 4)
             {
-                // The HUD clears Objectives.escort every frame, so an escort floor is read from
-                // the side objective flags, which Objectives keeps set while the escort lasts.
-                if (Objectives.sideActive && !Objectives.generators)
-                {
-                    droidHealth = Objectives.escortHealth;
-                }
+                // Objectives and the droid set its health to 100 on every floor, so it is read
+                // whatever the side objective, and its death fails in either update order.
+                droidHealth = Objectives.escortHealth;
                 if (droidHealth <= 0)
                 {
                     Fail();

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The floor exit: whether it has been activated, whether it is open, and whether the player is
 /// leaving the floor through it. The player activates it with E once the floor is ready; it then
 /// unlocks over floor number x Perks.quickExit seconds, paying Perks.wage gold a second, and opens
-/// its door. Walking in once it is open clears the floor and shows the next-floor panel.
+/// its door. Being inside once it is open clears the floor and shows the next-floor panel.
 /// </summary>
 public class EndRandomy : MonoBehaviour
 {
@@ -61,6 +61,12 @@ public class EndRandomy : MonoBehaviour
                 Leave();
             }
         }
+    }
+
+    // A player who waits inside while the exit unlocks leaves as soon as it opens.
+    void OnTriggerStay(Collider other)
+    {
+        OnTriggerEnter(other);
     }
 
     void OnTriggerExit(Collider other)

@@ -138,6 +138,7 @@ public class Enemy : MonoBehaviour
         if (other.tag == "Explosion")
         {
             health -= other.GetComponent<ExplosionEffect>().damage;
+            burnTimer = Perks.expodeBurn;
         }
     }
 
@@ -148,7 +149,6 @@ public class Enemy : MonoBehaviour
     void Die()
     {
         Destroy(gameObject);
-        RandomMaster.currentEnemies -= 1;
         StatPanel.kills += 1;
         CanvasCont.multi = CanvasCont.multi + 1 + Perks.multi;
         CanvasCont.score = CanvasCont.score + Mathf.RoundToInt(maxHealth) * CanvasCont.multi;
@@ -179,6 +179,8 @@ public class Enemy : MonoBehaviour
         }
         else
         {
+            // Only the spawn zones count enemies in; the guardians' spawner does not.
+            RandomMaster.currentEnemies -= 1;
             MenuTest.enemies += 1;
         }
 

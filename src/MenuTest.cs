@@ -21,7 +21,7 @@ public class MenuTest : MonoBehaviour
     public static int guardians;
     public static int floors;
 
-    // The menu panels by code: the one at panOpen shows, the rest are hidden.
+    // The menu panels by code: in the menu scene the one at panOpen shows, the rest are hidden.
     public GameObject[] pans;
     public GameObject settingsPan;
     public string hubScene;
@@ -78,9 +78,11 @@ public class MenuTest : MonoBehaviour
             menu = 0;
         }
 
+        // The panels belong to the menu scene; elsewhere all of them are hidden.
+        bool inMenu = SceneManager.GetActiveScene().name == "menu";
         for (int i = 0; i < pans.Length; i++)
         {
-            pans[i].SetActive(i == panOpen);
+            pans[i].SetActive(inMenu && i == panOpen);
         }
     }
 

@@ -8,6 +8,7 @@ public class J02MainMenu
     public void PanelCodesSwitchPanelAndLogo()
     {
         Host.Reset();
+        Host.OpenScene("menu");
         MenuTest.panOpen = MenuTest.menu = 0;
         MenuTest.returnToHub = MenuTest.pauseSettings = HubStarter.reallyStart = false;
         CanvasCont.yourPamps = 0;

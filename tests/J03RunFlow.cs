@@ -76,6 +76,7 @@ public class J03RunFlow
         Assert.Equal(3, RandomMaster.level);
         Assert.Equal(3, MenuTest.floorToGoTo);
         Assert.Equal(1, MenuTest.randy);
+        Assert.False(menu.pans[0].activeSelf);
         Assert.False(HubStarter.reallyStart);
         Assert.Equal(0, MenuTest.perks + MenuTest.floors + perkStation.uses + NextLevelCont.length + CanvasCont.score + Perks.crit);
         Assert.Equal(1, CanvasCont.multi);

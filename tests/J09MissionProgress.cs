@@ -104,7 +104,7 @@ public class J09MissionProgress
         Host.Frame();
         Assert.True(CurrentMission.failed);
 
-        // The droid's health follows the escort's while an escort is on the floor.
+        // The droid's health follows the escort's, also once its death has cleared the side objective.
         Accept(3, 5, true, 4, 100);
         Objectives.sideActive = true; Objectives.generators = false;
         Objectives.escortHealth = 40;
@@ -112,6 +112,7 @@ public class J09MissionProgress
         Assert.Equal(40, CurrentMission.droidHealth);
         Assert.False(CurrentMission.failed);
         Objectives.escortHealth = 0;
+        Objectives.sideActive = false;
         Host.Frame();
         Assert.True(CurrentMission.failed);
         Assert.Equal(1, HubMissionStats.failed);

@@ -139,12 +139,14 @@ public class J11Enemy
         Enemy guardian = Spawn(10, 0);
         guardian.gameObject.AddComponent<EnemyFCont>();
         CurrentMission.target = 8; CurrentMission.floorGoal = 4;
-        UpgradePan.explodeDam = 5; Perks.explodeDamage = 0;
+        UpgradePan.explodeDam = 3; Perks.explodeDamage = 0;
         Host.Frame();
         Assert.Equal(5, guardian.health);
         Hit(guardian, "Explosion", Host.Make<ExplosionEffect>("blast"));
+        Assert.InRange(guardian.health, 1.9f, 2f);
+        Host.Run(0.6f);
         Assert.True(guardian == null);
-        Assert.Equal((0, 1, 1), (MenuTest.enemies, MenuTest.guardians, CurrentMission.current));
+        Assert.Equal((0, 1, 1, 0), (MenuTest.enemies, MenuTest.guardians, CurrentMission.current, RandomMaster.currentEnemies));
         Assert.Equal(1, PlayerPrefs.GetInt("elimGuard"));
         Assert.Empty(Host.Errors);
     }

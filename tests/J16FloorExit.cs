@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J16: the floor exit is activated with E, unlocks with wage over level x quickExit seconds, opens, and walking
-// in shows the next-floor panel, whose card reloads the scene about a second later.
+// J16: the floor exit is activated with E, unlocks with wage over level x quickExit seconds, opens, and being
+// inside shows the next-floor panel, whose card reloads the scene about a second later.
 public class J16FloorExit
 {
     Collider exit, player;
@@ -28,6 +28,7 @@ public class J16FloorExit
         CurrentMission.current = 0;
         Gun.shot = false;
         EndRandomy.activated = EndRandomy.isOpen = EndRandomy.leaving = true;
+        NextLevelCont.showing = false;
         exit = Host.Make<Collider>("Exit");
         door = Host.Make("Door");
         exit.gameObject.AddComponent<EndRandomy>().door = door;
@@ -80,7 +81,8 @@ public class J16FloorExit
         Assert.Equal(30, CanvasCont.golds);
         Assert.False(EndRandomy.leaving);
 
-        WalkIn();
+        // The player waited inside, so the next physics step leaves.
+        Host.Frame();
         Assert.True(EndRandomy.leaving && NextLevelCont.showing && panel.activeSelf);
         Assert.Equal(3, RandomMaster.level);
         Assert.Equal(1, StatPanel.floors);
@@ -126,6 +128,7 @@ public class J16FloorExit
         Assert.False(EndRandomy.leaving || NextLevelCont.showing);
         Assert.Equal(20, RandomMaster.level);
 
+        Host.Part(player, exit);
         Host.Run(60, 0.5f);
         Gun.shot = true;
         CurrentMission.active = false;

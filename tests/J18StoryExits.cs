@@ -17,6 +17,7 @@ public class J18StoryExits
         CanvasCont.winTimer = 0;
         CanvasCont.hp = 100;
         DownFloor.activated = true;
+        EndRandomy.leaving = HubStarter.starting = false;
         typeof(Checkifsceneloading).GetField("created", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         GameObject overlay = Host.Make("Overlay", active: false);
         Checkifsceneloading check = overlay.AddComponent<Checkifsceneloading>();

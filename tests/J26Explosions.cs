@@ -102,12 +102,19 @@ public class J26Explosions
         Build();
         UpgradePan.explodeDam = 25;
         Perks.explodeDamage = 5;
+        Perks.expodeBurn = NextLevelCont.extraSelect = 0;
         CanvasCont.shield = 5;
+        Enemy foe = Host.Make<Enemy>("enemy");
+        foe.gameObject.AddComponent<Collider>();
+        foe.transform.position = new Vector3(50, 0, 0);
+        foe.maxHealth = 40;
+        Host.Frame();
+        // Touched at its first physics step, which comes after its Start has set the damage.
         GameObject e = Object.Instantiate(Explosion());
-        Host.Frame();
-        Assert.Equal(30, e.GetComponent<ExplosionEffect>().damage);
         Host.Touch(e.GetComponent<Collider>(), player.GetComponent<Collider>());
+        Host.Touch(e.GetComponent<Collider>(), foe.GetComponent<Collider>());
         Host.Frame();
+        Assert.Equal(10, foe.health);
         Assert.Equal(-9, CanvasCont.shield);
         Assert.Equal(100, CanvasCont.hp);
 

@@ -135,7 +135,8 @@ public class J37LevelGeneration
             Transform holder = Host.Make("prefabs", active: false).transform;
             RoomMaker r = Room(null, 1);
             PossibleExits pe = Exits(holder, r);
-            Host.Frame();
+            // Too short for a physics step: Start rolls, and the roll is set before the first step.
+            Host.Frame(0.01f);
             pe.chance = chance;
             Host.Run(1);
             Assert.True(pe.done);

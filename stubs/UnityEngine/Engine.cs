@@ -344,6 +344,7 @@ namespace UnityEngine
                 {
                     Time.fixedTimeValue += Time.fixedDeltaTime;
                     Time.deltaTimeValue = Time.fixedDeltaTime;
+                    StartPending();
                     Contacts();
                     foreach (MonoBehaviour m in Scripts()) if (Runs(m) && m.started) Call(m, "FixedUpdate");
                 }
@@ -351,14 +352,7 @@ namespace UnityEngine
             Time.timeValue = target;
             Time.deltaTimeValue = dt * Time.timeScale;
 
-            List<MonoBehaviour> toStart;
-            while ((toStart = Scripts().Where(m => Runs(m) && !m.started).ToList()).Count > 0)
-                foreach (MonoBehaviour m in toStart)
-                {
-                    if (m.started || !Runs(m)) continue;
-                    m.started = true;
-                    Call(m, "Start");
-                }
+            StartPending();
             foreach (MonoBehaviour m in Scripts()) if (Runs(m) && m.started) Call(m, "Update");
             foreach (NavMeshAgent agent in components.OfType<NavMeshAgent>().ToList()) agent.Move(Time.deltaTime);
             RunCoroutines();
@@ -372,6 +366,19 @@ namespace UnityEngine
             }
             SceneManager.FinishLoad();
             Input.EndFrame();
+        }
+
+        // Start runs before a script's first physics step or Update, whichever comes first.
+        static void StartPending()
+        {
+            List<MonoBehaviour> toStart;
+            while ((toStart = Scripts().Where(m => Runs(m) && !m.started).ToList()).Count > 0)
+                foreach (MonoBehaviour m in toStart)
+                {
+                    if (m.started || !Runs(m)) continue;
+                    m.started = true;
+                    Call(m, "Start");
+                }
         }
 
         // Trigger contacts, delivered to the scripts of both objects as physics does.
