@@ -23,8 +23,8 @@ public class EquipmentObjectSpawner : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // canSpawn is set back to true once a second; a touching wall clears it again through
-        // OnTriggerStay, so a wall that stops touching frees the spot within about a second.
+        // canSpawn is set back to true once no wall has touched for a second; OnTriggerStay
+        // clears it and restarts the second, so a wall that stops touching frees the spot then.
         checker -= Time.deltaTime;
         if(checker <= 0)
         {
@@ -110,6 +110,7 @@ public class EquipmentObjectSpawner : MonoBehaviour
         if(other.tag == "Wall")
         {
             canSpawn = false;
+            checker = 1.0f;
         }
     }
 

@@ -119,7 +119,10 @@ public class LockScreen : MonoBehaviour
 			// A correct code raises the object 4.5 units at 0.2 to 0.4 units per second; a wrong
 			// code stops it where it is.
 			float step = openSpeed * Time.deltaTime;
-			objectToHide.transform.position = Vector3.MoveTowards(objectToHide.transform.position, targetPos, step);
+			if (objectToHide != null)
+			{
+				objectToHide.transform.position = Vector3.MoveTowards(objectToHide.transform.position, targetPos, step);
+			}
 		}
 	}
 }

@@ -135,7 +135,9 @@ public class PampChamber : MonoBehaviour {
 					i.SetActive (true);
 				}
 				float step = 0.4f * Time.deltaTime; // calculate distance to move
-				glass.transform.position = Vector3.MoveTowards (glass.transform.position, targetPos, step);
+				if (glass != null) {
+					glass.transform.position = Vector3.MoveTowards (glass.transform.position, targetPos, step);
+				}
 			}
 		}
 	}

@@ -33,9 +33,16 @@ public class PampThing : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Update destroys the object on its first frame. Only a trigger hit during physics before
-		// that frame can count as a shatter.
-		Destroy (gameObject);
+		// Once the level is really ready, only the chamber ShowGoldenPath picked stays; it
+		// registers once as the floor's generator.
+		if (RandomMaster.reallyReady) {
+			if (!picked) {
+				Destroy (gameObject);
+			} else if (!activated) {
+				activated = true;
+				Objectives.totalGen++;
+			}
+		}
 	}
 
 	void OnTriggerEnter (Collider other) {

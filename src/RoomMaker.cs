@@ -70,7 +70,9 @@ public class RoomMaker : MonoBehaviour {
 				} else {
 
 					door.SetActive (false);
-					prev.GetComponent<RoomMaker> ().button.SetActive (false);
+					if (prev != null) {
+						prev.GetComponent<RoomMaker> ().button.SetActive (false);
+					}
 
 				}
 			}

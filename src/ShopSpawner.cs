@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Rolls once on Start; a roll of 0 out of 0 to 2 (one chance in three) spawns the shop here.
+/// Rolls once on Start; a roll of 0 out of 0 to 2 (one chance in three), or alwaysHere, spawns the
+/// shop here.
 /// </summary>
 public class ShopSpawner : MonoBehaviour
 {
@@ -13,13 +14,16 @@ public class ShopSpawner : MonoBehaviour
     void Start()
     {
         here = Random.Range(0, 3);
+        if(alwaysHere)
+        {
+            here = 0;
+        }
     }
 
     // Update is called once per frame
     void Update()
     {
-        // A nonzero roll removes this spawner unless alwaysHere is set, in which case it stays
-        // without spawning a shop.
+        // A nonzero roll removes this spawner; alwaysHere never gets one.
         if(here != 0)
         {
             if(!alwaysHere)

@@ -17,8 +17,9 @@ public class WinZone : MonoBehaviour {
 	
     void Update()
     {
-        // Looks up the target again if it has been destroyed or was not present at Start.
-        if (tele == null)
+        // Looks up the target again if it has been destroyed or was not present at Start, once one
+        // exists.
+        if (tele == null && GameObject.FindGameObjectWithTag("tele") != null)
         {
             tele = GameObject.FindGameObjectWithTag("tele").transform;
         }

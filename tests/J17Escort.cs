@@ -114,4 +114,41 @@ public class J17Escort
         Assert.False(droid.parts[0].activeSelf || droid.GetComponent<Collider>().enabled || droid.canvas.activeSelf);
         Assert.False(droid.mining || target.delivered || Objectives.escortComplete);
     }
+
+    [Fact]
+    public void PickedChamberStaysAsTheGeneratorObjectiveAndAnExplosionCompletesIt()
+    {
+        Build(2, 3);
+        RandomMaster.reallyReady = false;
+        RandomMaster.ready = 1;
+        Objectives.escort = false;
+        Host.Make<Renderer>("winner", "Winner");
+        GameObject finder = Host.Make("finder", "MySon", active: false);
+        finder.AddComponent<NavMeshAgent>();
+        finder.AddComponent<ShowGoldenPath>().chambers = new List<GameObject>();
+        finder.SetActive(true);
+        GameObject shatter = Host.Make("shatter", "Shatter", active: false);
+        var chambers = new List<PampThing>();
+        for (int i = 0; i < 4; i++)
+        {
+            PampThing c = Host.Make<CapsuleCollider>("chamber" + i).gameObject.AddComponent<PampThing>();
+            c.glass = Host.Make("glass", parent: c.gameObject);
+            c.shatter = shatter;
+            c.pamp = pamp;
+            chambers.Add(c);
+        }
+        Host.Run(17, 0.5f);
+        PampThing picked = chambers.Find(c => c != null);
+        Assert.True(picked.picked);
+        Assert.Single(GameObject.FindGameObjectsWithTag("PampThing"));
+        Assert.Equal(1, Objectives.totalGen);
+        Assert.True(obj.generatorObjectivePan.activeSelf && !obj.generatorsObjective.isOn);
+
+        Host.Touch(Host.Make<Collider>("Boom", "Explosion"), picked.GetComponent<Collider>());
+        Host.Frames(2);
+        Assert.Equal(1, Objectives.currentGen);
+        Assert.True(obj.generatorsObjective.isOn);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Pamp").Length);
+        Assert.Empty(Host.Errors);
+    }
 }

@@ -83,6 +83,7 @@ public class J37LevelGeneration
         RoomMaker start = Room(null, 0, "Start");
         start.rooms.AddRange(new[] { a.gameObject, b.gameObject, c.gameObject });
         start.endRooms.Add(end.gameObject);
+        start.door = Part("door", start.transform, Vector3.zero);
         ShowGoldenPath check = Checker();
         NavMeshObstacle obs = Host.Make<NavMeshObstacle>("crate");
         obs.gameObject.AddComponent<CheckRemove>();
@@ -104,6 +105,7 @@ public class J37LevelGeneration
             room = before;
         }
         Assert.Equal(start.gameObject, room.prev);
+        Assert.False(start.door.activeSelf);
         var sources = new List<NavMeshBuildSource>();
         NavMeshSourceTag.Collect(ref sources);
         Assert.Equal(9, sources.Count);
