@@ -34,9 +34,8 @@ public class Ability : MonoBehaviour {
 				abilityTimer = 0f;
 			}
 				
-			// Only reached after a fresh activation just reset the timer, so this stops the
-			// ability on the same press.
-			if (abilityTimer == 0f) {
+			// A press while the ability runs (the timer stays 0 until the juice is spent) stops it.
+			else if (abilityTimer == 0f) {
 				slowMo.StopAbility ();
 			}
 		}

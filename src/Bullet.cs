@@ -204,14 +204,12 @@ public class Bullet : MonoBehaviour
             if (SlowMo.slowJuice > 0)
             {
                 speed = 60;
-                // Movement uses fixedDeltaTime, not deltaTime, so distance per frame does not
-                // follow the frame rate.
-                transform.Translate(Vector3.forward * Time.fixedDeltaTime * 60);
+                transform.Translate(Vector3.forward * Time.deltaTime * 60);
             }
             else
             {
                 speed = 20;
-                transform.Translate(Vector3.forward * Time.fixedDeltaTime * 20);
+                transform.Translate(Vector3.forward * Time.deltaTime * 20);
             }
             // Only a homing bullet turns; it keeps flying straight while no enemy is found.
             if (target != null)
@@ -262,12 +260,12 @@ public class Bullet : MonoBehaviour
                 if (SlowMo.slowJuice > 0)
                 {
                     speed = 150;
-                    transform.Translate(Vector3.forward * Time.fixedDeltaTime * 150);
+                    transform.Translate(Vector3.forward * Time.deltaTime * 150);
                 }
                 else
                 {
                     speed = 65;
-                    transform.Translate(Vector3.forward * Time.fixedDeltaTime * 65);
+                    transform.Translate(Vector3.forward * Time.deltaTime * 65);
                 }
             }
 
@@ -276,7 +274,11 @@ public class Bullet : MonoBehaviour
         else 
         {
             speed = 35;
-            transform.Translate(Vector3.forward * Time.fixedDeltaTime * 35);
+            // Homing turret bullets already moved above.
+            if (homing == false)
+            {
+                transform.Translate(Vector3.forward * Time.deltaTime * 35);
+            }
 
             if (explosive == true)
             {
@@ -310,6 +312,7 @@ public class Bullet : MonoBehaviour
             float curDistance = diff.sqrMagnitude;
             if (curDistance < distance)
             {
+                closest = go;
                 target = go.transform;
                 distance = curDistance;
             }

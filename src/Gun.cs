@@ -509,6 +509,14 @@ public class Gun : MonoBehaviour
 
             }
         }
+        else
+        {
+            // A fuel cell in hand puts the scope and the laser away.
+            sniping = false;
+            fpsCam.enabled = true;
+            scope.enabled = false;
+            line.enabled = false;
+        }
         if (overheat)
         {
             over = 1;
@@ -567,8 +575,8 @@ public class Gun : MonoBehaviour
         {
             overheat = true;
         }
-        // Grenades can be thrown even while holding a fuel cell.
-        if (Input.GetKeyDown(KeyCode.G))
+        // Grenades can be thrown even while holding a fuel cell, but not while paused.
+        if (Input.GetKeyDown(KeyCode.G) && PauseCan.pause == 0)
         {
             if (grenades>0)
             {

@@ -32,8 +32,8 @@ public class LaserGun : MonoBehaviour
 				light.enabled = true;
 				fire -= Time.deltaTime;
 				timer -= Time.deltaTime;
-				// Every 0.2 s a damage object spawns at the object last hit by the ray.
-				if (timer <= 0)
+				// Every 0.2 s a damage object spawns at the object last hit by the ray, if any.
+				if (timer <= 0 && hit.transform != null)
 				{
 					timer = 0.2f;
 					Instantiate(ouch, hit.transform.position, Quaternion.identity);
@@ -56,7 +56,7 @@ public class LaserGun : MonoBehaviour
 			}
 			else
 			{
-				lr.SetPosition(1, transform.forward * 5000);
+				lr.SetPosition(1, light.transform.position + transform.forward * 5000);
 			}
 		}
 		else

@@ -27,10 +27,10 @@ public class RocketPamp : MonoBehaviour {
 
         if (SlowMo.slowJuice > 0)
         {
-            transform.Translate(Vector3.forward * Time.fixedDeltaTime * 40);
+            transform.Translate(Vector3.forward * Time.deltaTime * 40);
         }
         else {
-            transform.Translate(Vector3.forward * Time.fixedDeltaTime * 30);
+            transform.Translate(Vector3.forward * Time.deltaTime * 30);
         }
 
         if (target != null)
@@ -60,6 +60,7 @@ public class RocketPamp : MonoBehaviour {
             // If no enemies exist, target keeps its last value.
             if (curDistance < distance)
             {
+                closest = go;
                 target = go.transform;
                 distance = curDistance;
             }

@@ -60,6 +60,14 @@ public class SlowMo : MonoBehaviour
         {
             slowJuice = 0;
         }
+
+        // Clearing the juice in the hub, before the level is ready or at zero hp also ends the
+        // slowdown.
+        if (slowJuice <= 0)
+        {
+            Time.timeScale = 1;
+            Time.fixedDeltaTime = 0.02f;
+        }
     }
 
     public void DoAbility()

@@ -58,6 +58,18 @@ public class J14LaserAndFlame
     }
 
     [Fact]
+    public void ABeamThatHitsNothingDropsNoSphereAndRunsOnAheadOfTheGun()
+    {
+        LaserGun gun = Build(false);
+        player.enabled = false;
+        Host.Run(0.8f);
+        Assert.True(gun.fire > 0);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Ouch"));
+        Assert.Equal(-4990, gun.GetComponent<LineRenderer>().positions[1].x, 1);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void FlameModeSpraysFlamesThatHitShieldFirst()
     {
         LaserGun gun = Build(true);

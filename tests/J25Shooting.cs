@@ -176,4 +176,22 @@ public class J25Shooting
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("Hit").Length);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void BulletsTurretBulletsAndRocketsKeepTheirSpeedAtAnyFrameRate()
+    {
+        Build();
+        Bullet b = Fire();
+        Perks.homingBullet = 101;
+        Bullet t = Object.Instantiate(gun.bullet).GetComponent<Bullet>();
+        t.turret = true;
+        RocketPamp r = Host.Make<RocketPamp>("rocket");
+        Host.Frame(0.05f);
+        Vector3 bulletFrom = b.transform.position, turretFrom = t.transform.position;
+        Host.Frames(4, 0.05f);
+        Assert.Equal(65 * 0.2f, Vector3.Distance(bulletFrom, b.transform.position), 3);
+        Assert.Equal(20 * 0.2f, Vector3.Distance(turretFrom, t.transform.position), 3);
+        Assert.Equal(30 * 0.25f, r.transform.position.z, 3);
+        Assert.Empty(Host.Errors);
+    }
 }

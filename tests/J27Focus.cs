@@ -52,6 +52,15 @@ public class J27Focus
         Assert.Equal(0f, SlowMo.slowJuice, 1);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(0.02f, Time.fixedDeltaTime);
+
+        // Dying in focus ends the slowdown as well.
+        Host.Run(15.1f);
+        Host.Press(KeyCode.Q);
+        Host.Frames(2);
+        Assert.Equal(0.25f, Time.timeScale);
+        CanvasCont.hp = 0;
+        Host.Frames(2);
+        Assert.Equal((0f, 1f, 0.02f), (SlowMo.slowJuice, Time.timeScale, Time.fixedDeltaTime));
         Assert.Empty(Host.Errors);
     }
 }
