@@ -678,7 +678,11 @@ public class CanvasCont : MonoBehaviour
         if (hitMarkTimer > 0)
         {
             hitMarkTimer -= Time.deltaTime;
-            hitAud.Play();
+            // The sound starts once, as the marker appears.
+            if (!hitMark.activeSelf)
+            {
+                hitAud.Play();
+            }
             hitMark.SetActive(true);
         }
         else

@@ -227,6 +227,7 @@ public class HubCanvas : MonoBehaviour
 
             //activate the mission and transfer the targets and goals
             CurrentMission.active = true;
+            rewarded = false;
 
             CurrentMission.target = NPCTalk.target;
 
@@ -255,7 +256,7 @@ public class HubCanvas : MonoBehaviour
                 NPCTalk.talking = false;
                 newMission = 1;
 
-                // rewarded stops a second claim from paying again. It is only reset in Start.
+                // rewarded stops a second claim from paying again. Accepting a mission resets it.
                 if (!rewarded)
                 {
                     CanvasCont.yourPamps += NPCTalk.reward;

@@ -308,6 +308,9 @@ public class Settings : MonoBehaviour
             post.bloom.enabled = false;
         }
         post.colorGrading.enabled = colour;
+        // Quality level index 0 to 2 goes straight to the project's quality levels, so the project
+        // needs at least three. It comes before vsync and shadows, which loading a level resets.
+        QualitySettings.SetQualityLevel(quality);
        
         if(vsync)
         {
@@ -374,9 +377,6 @@ public class Settings : MonoBehaviour
         {
             Screen.fullScreen = false;
         }
-        // Quality level index 0 to 2 goes straight to the project's quality levels, so the project
-        // needs at least three.
-        QualitySettings.SetQualityLevel(quality);
     }
 
     /// <summary>

@@ -782,13 +782,11 @@ public class StatPanel : MonoBehaviour {
 										kill7 = true;
 										Steamworks.SteamUserStats.SetAchievement ("KILL15000");
 									}
-									// At the top tier there is no further target. killLevel and
-									// killsNext keep whatever they last held, so the bar stays
-									// full against 50000.
-									if (kills < 50000) {
-										killLevel = 8;
-										killsNext = 50000;
-									} else if (kill8 == false && ChallengePan.showing == false) {
+									// The top tier keeps level 8 and the bar full against 50000,
+									// with no further target.
+									killLevel = 8;
+									killsNext = 50000;
+									if (kills >= 50000 && kill8 == false && ChallengePan.showing == false) {
 										ChallengePan.timer = 5f;
 										ChallengePan.challenge = "Kill 50000 Enemies";
 										kill8 = true;
@@ -873,10 +871,9 @@ public class StatPanel : MonoBehaviour {
 										floor7 = true;
 										Steamworks.SteamUserStats.SetAchievement ("FLOOR325");
 									}
-									if (floors < 1000) {
-										floorLevel = 8;
-										floorsNext = 1000;
-									} else if (floor8 == false && ChallengePan.showing == false) {
+									floorLevel = 8;
+									floorsNext = 1000;
+									if (floors >= 1000 && floor8 == false && ChallengePan.showing == false) {
 										ChallengePan.timer = 5;
 										ChallengePan.challenge = "Clear 1000 Floors";
 										floor8 = true;
@@ -960,10 +957,9 @@ public class StatPanel : MonoBehaviour {
 										upgrade7 = true;
 										Steamworks.SteamUserStats.SetAchievement ("PERK1255");
 									}
-									if (upgrades < 5000) {
-										perkLevel = 8;
-										upgradesNext = 5000;
-									} else if (upgrade8 == false && ChallengePan.showing == false) {
+									perkLevel = 8;
+									upgradesNext = 5000;
+									if (upgrades >= 5000 && upgrade8 == false && ChallengePan.showing == false) {
 										ChallengePan.timer = 5f;
 										ChallengePan.challenge = "Buy 5000 Perks";
 										upgrade8 = true;
@@ -1048,10 +1044,9 @@ public class StatPanel : MonoBehaviour {
 										turret7 = true;
 										Steamworks.SteamUserStats.SetAchievement ("TURRET1000");
 									}
-									if (turrets < 2500) {
-										turretLevel = 8;
-										turretNext = 2500;
-									} else if (turret8 == false && ChallengePan.showing == false) {
+									turretLevel = 8;
+									turretNext = 2500;
+									if (turrets >= 2500 && turret8 == false && ChallengePan.showing == false) {
 										ChallengePan.timer = 5f;
 										ChallengePan.challenge = "Fix 2500 Turrets";
 										turret8 = true;
@@ -1136,10 +1131,9 @@ public class StatPanel : MonoBehaviour {
 										money7 = true;
 										Steamworks.SteamUserStats.SetAchievement ("MONEY7");
 									}
-									if (moneys < 1000000) {
-										moneyNext = 1000000;
-										moneyLevel = 8;
-									} else if (money8 == false && ChallengePan.showing == false) {
+									moneyNext = 1000000;
+									moneyLevel = 8;
+									if (moneys >= 1000000 && money8 == false && ChallengePan.showing == false) {
 										ChallengePan.timer = 5f;
 										ChallengePan.challenge = "Spend £1000000";
 										money8 = true;

@@ -271,7 +271,7 @@ public class UpgradePan : MonoBehaviour {
 
         if (PlayerPrefs.HasKey("startFloor"))
         {
-            startingFloor = 1;
+            startingFloor = PlayerPrefs.GetInt("startFloor");
         }
         else
         {
@@ -280,7 +280,7 @@ public class UpgradePan : MonoBehaviour {
 
         if (PlayerPrefs.HasKey("startingLives"))
         {
-            startingLives = 1;
+            startingLives = PlayerPrefs.GetInt("startingLives");
         }
         else
         {

@@ -103,6 +103,14 @@ public class J08MissionGiver
         Host.Frame();
         Assert.False(CurrentMission.active);
         Assert.False(HubCanvas.challenge);
+
+        // The same canvas pays the next mission's reward as well.
+        int pamps = CanvasCont.yourPamps;
+        hub.AcceptMission();
+        CurrentMission.complete = true;
+        Talk();
+        hub.AcceptMission();
+        Assert.Equal(pamps + NPCTalk.reward, CanvasCont.yourPamps);
         Assert.Empty(Host.Errors);
     }
 

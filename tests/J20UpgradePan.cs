@@ -8,9 +8,9 @@ public class J20UpgradePan
 {
     UpgradePan pan;
 
-    void Build(int pamps)
+    void Build(int pamps, bool reset = true)
     {
-        Host.Reset();
+        if (reset) Host.Reset();
         CanvasCont.yourPamps = pamps;
         GameObject g = Host.Make("Upgrades", active: false);
         pan = g.AddComponent<UpgradePan>();
@@ -64,6 +64,13 @@ public class J20UpgradePan
         pan.PrevScreen();
         Host.Frame();
         Assert.True(pan.comingSoon.activeSelf);
+
+        // Bought floors and lives are loaded again by the next shop.
+        pan.FloorPlus();
+        pan.LivesPlus();
+        Host.Frame();
+        Build(20, reset: false);
+        Assert.Equal((2, 2), (UpgradePan.startingFloor, UpgradePan.startingLives));
         Assert.Empty(Host.Errors);
     }
 

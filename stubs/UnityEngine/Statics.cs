@@ -142,7 +142,8 @@ namespace UnityEngine
         public static int level { get; private set; }
 
         public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
+        // Each of the project's quality levels carries vsync on and all shadows, and choosing one loads them.
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; vSyncCount = 1; shadows = ShadowQuality.All; }
 
         internal static void Reset() { vSyncCount = 1; shadows = ShadowQuality.All; level = 0; }
     }
