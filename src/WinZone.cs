@@ -19,9 +19,13 @@ public class WinZone : MonoBehaviour {
     {
         // Looks up the target again if it has been destroyed or was not present at Start, once one
         // exists.
-        if (tele == null && GameObject.FindGameObjectWithTag("tele") != null)
+        if (tele == null)
         {
-            tele = GameObject.FindGameObjectWithTag("tele").transform;
+            GameObject found = GameObject.FindGameObjectWithTag("tele");
+            if (found != null)
+            {
+                tele = found.transform;
+            }
         }
     }
 

@@ -123,10 +123,7 @@ public class J17Escort
         RandomMaster.ready = 1;
         Objectives.escort = false;
         Host.Make<Renderer>("winner", "Winner");
-        GameObject finder = Host.Make("finder", "MySon", active: false);
-        finder.AddComponent<NavMeshAgent>();
-        finder.AddComponent<ShowGoldenPath>().chambers = new List<GameObject>();
-        finder.SetActive(true);
+        J37LevelGeneration.Checker();
         GameObject shatter = Host.Make("shatter", "Shatter", active: false);
         var chambers = new List<PampThing>();
         for (int i = 0; i < 4; i++)

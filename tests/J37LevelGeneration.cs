@@ -41,7 +41,7 @@ public class J37LevelGeneration
         return pe;
     }
 
-    static ShowGoldenPath Checker()
+    internal static ShowGoldenPath Checker()
     {
         GameObject p = Host.Make("player", active: false);
         p.AddComponent<NavMeshAgent>();

@@ -145,7 +145,7 @@ namespace UnityEngine
         // Each of the project's quality levels carries vsync on and all shadows, and choosing one loads them.
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; vSyncCount = 1; shadows = ShadowQuality.All; }
 
-        internal static void Reset() { vSyncCount = 1; shadows = ShadowQuality.All; level = 0; }
+        internal static void Reset() => SetQualityLevel(0, true);
     }
 
     public static class RenderSettings
