@@ -18,8 +18,7 @@ public class HubMissionStats : MonoBehaviour
 	public float percWork;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		if (PlayerPrefs.HasKey("compmish"))
 		{
@@ -41,8 +40,7 @@ public class HubMissionStats : MonoBehaviour
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		StatPanel.completedMish = completed;
 		saveTime -= Time.deltaTime;

@@ -29,8 +29,7 @@ public class HubStarter : MonoBehaviour
 	bool bought;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		bought = false;
 		unlocking = 1;
@@ -71,8 +70,7 @@ public class HubStarter : MonoBehaviour
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		prompt.SetActive(nearPlayer);
 		// Floors are shown as negative numbers, e.g. floor 2 reads "Floor: -2".

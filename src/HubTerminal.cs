@@ -9,15 +9,13 @@ public class HubTerminal : MonoBehaviour
 	public int perkPage;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		
 	}
 	
 	// Update is called once per frame
-	void Update
-	()
+	void Update ()
 	{
 		prompt.SetActive(nearPlayer);
 		// perkPage picks which upgrade screen opens.

@@ -8,15 +8,13 @@ public class IntroCutscene : MonoBehaviour
 	float timer;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		timer = 35;
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		timer -= Time.deltaTime;
 		// After 35 seconds the next scene in build order loads.

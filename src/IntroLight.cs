@@ -3,15 +3,13 @@ using UnityEngine;
 public class IntroLight : MonoBehaviour
 {
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		// Sinks 3 units per second until the level is ready, then removes itself.
 		if (RandomMaster.reallyReady == false)

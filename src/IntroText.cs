@@ -12,8 +12,7 @@ public class IntroText : MonoBehaviour
 	public float skip;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		timer = 0;
 		num = 0;
@@ -25,8 +24,7 @@ public class IntroText : MonoBehaviour
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		slide.value = skip;
 		slide.maxValue = 100;

@@ -24,8 +24,7 @@ public class LoadingScreen : MonoBehaviour
 	public RawImage logo;
 	float emergencyResart;
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		loadedTimer = 2;
 		loaded = false;
@@ -39,8 +38,7 @@ public class LoadingScreen : MonoBehaviour
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		hintText.text = hints[hintSelect];
 
