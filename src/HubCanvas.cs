@@ -239,8 +239,8 @@ public class HubCanvas : MonoBehaviour
             if(challenge)
             {
                 CurrentMission.chalTarget = NPCTalk.chalTarget;
-                CurrentMission.chalGoal = NPCTalk.chalgoal;
-                CurrentMission.chalCurrent = NPCTalk.chalgoal;
+                CurrentMission.chalGoal = NPCTalk.chalGoal;
+                CurrentMission.chalCurrent = NPCTalk.chalGoal;
             }
         }
         //return to npc

@@ -6,7 +6,7 @@ public class IntroText : MonoBehaviour
 {
 	public Text text;
 	float timer;
-	int num;
+	int line;
 	public GameObject skipper;
 	public Slider slide;
 	public float skip;
@@ -15,7 +15,7 @@ public class IntroText : MonoBehaviour
 	void Start ()
 	{
 		timer = 0;
-		num = 0;
+		line = 0;
 		// Resets health, ammo and grenades for a new run.
 		CanvasCont.hp = 100;
 		Gun.ammo = 50;
@@ -58,22 +58,22 @@ public class IntroText : MonoBehaviour
 		// one stays.
 		if (timer <= 0)
 		{
-			num += 1;
+			line += 1;
 			timer = 10;
 		}
-		if (num == 1)
+		if (line == 1)
 		{
 			text.text = "In the distant future, year 2005...";
 		}
-		if (num == 2)
+		if (line == 2)
 		{
 			text.text = "all of the PAMPS have been stolen by PAMP Bandits.";
 		}
-		if (num == 3)
+		if (line == 3)
 		{
 			text.text = "Guarded by the PAMP OVERLORD";
 		}
-		if (num == 4)
+		if (line == 4)
 		{
 			text.text = "Eat PAMPS";
 		}

@@ -22,7 +22,7 @@ public class LoadingScreen : MonoBehaviour
 	public GameObject fadeOut;
 	public static bool loaded;
 	public RawImage logo;
-	float emergencyResart;
+	float emergencyRestart;
 	// Use this for initialization
 	void Start ()
 	{
@@ -33,7 +33,7 @@ public class LoadingScreen : MonoBehaviour
 		goodText = 2.0f;
 		// The int Range excludes hints.Count, so any hint can be picked; hints must not be empty.
 		hintSelect = Random.Range(0, hints.Count);
-		emergencyResart = 30.0f;
+		emergencyRestart = 30.0f;
 
 	}
 	
@@ -46,13 +46,13 @@ public class LoadingScreen : MonoBehaviour
 		// ready.
 		if (RandomMaster.reallyReady == false)
 		{
-			emergencyResart -= Time.deltaTime;
+			emergencyRestart -= Time.deltaTime;
 		}
 		else
 		{
-			emergencyResart = 30.0f;
+			emergencyRestart = 30.0f;
 		}
-		if (emergencyResart <= 0)
+		if (emergencyRestart <= 0)
 		{
 			failed = true;
 			SceneManager.LoadScene(SceneManager.GetActiveScene().name);

@@ -19,7 +19,7 @@ public class NPCTalk : MonoBehaviour
     public static int target;
     public static int goal;
     public static int chalTarget;
-    public static int chalgoal;
+    public static int chalGoal;
     public static int floorGoal;
     static int rewardTemp;
     public static int reward;
@@ -116,11 +116,11 @@ public class NPCTalk : MonoBehaviour
 
                     if (chalTarget == 1)
                     {
-                        HubCanvas.chal = "Without taking more than " + chalgoal.ToString() + " damage.";
+                        HubCanvas.chal = "Without taking more than " + chalGoal.ToString() + " damage.";
                     }
                     if (chalTarget == 2)
                     {
-                        HubCanvas.chal = "Without firing more than " + chalgoal.ToString() + " bullets.";
+                        HubCanvas.chal = "Without firing more than " + chalGoal.ToString() + " bullets.";
                     }
                     if (chalTarget == 3)
                     {
@@ -183,11 +183,11 @@ public class NPCTalk : MonoBehaviour
         chalTarget = Random.Range(1, 5);
         if (chalTarget == 3)
         {
-            chalgoal = 100;
+            chalGoal = 100;
         }
         if (chalTarget == 4)
         {
-            chalgoal = 100;
+            chalGoal = 100;
             CurrentMission.droidHealth = 100;
         }
         if(chalTarget != 3 && chalTarget != 4)
@@ -195,12 +195,12 @@ public class NPCTalk : MonoBehaviour
             if (StatPanel.levelToDisplay > 5)
             {
                 if (StatPanel.levelToDisplay > 7)
-                    chalgoal = Random.Range(12, 18) * 10;
+                    chalGoal = Random.Range(12, 18) * 10;
                 else
-                chalgoal = Random.Range(8, 18) * 20;
+                chalGoal = Random.Range(8, 18) * 20;
             }
             else
-            chalgoal = Random.Range(8, 18) * 25;
+            chalGoal = Random.Range(8, 18) * 25;
         }
 
         CanvasCont.parts = 0;

@@ -298,9 +298,9 @@ public class Settings : MonoBehaviour
             }
             if (bloom == 2)
             {
-                var bloomSettings2 = post.bloom.settings;
-                bloomSettings2.lensDirt.intensity = 1;
-                post.bloom.settings = bloomSettings2;
+                var bloomSettings = post.bloom.settings;
+                bloomSettings.lensDirt.intensity = 1;
+                post.bloom.settings = bloomSettings;
             }
         }
         else

@@ -54,7 +54,7 @@ public class J08MissionGiver
         Build();
         Host.Touch(npc, player);
         Host.Frame();
-        NPCTalk.target = 1; NPCTalk.goal = 4; NPCTalk.chalTarget = 1; NPCTalk.chalgoal = 200;
+        NPCTalk.target = 1; NPCTalk.goal = 4; NPCTalk.chalTarget = 1; NPCTalk.chalGoal = 200;
         Talk();
         Assert.True(hub.talkPan.activeSelf);
         Assert.Equal("Destroy 4 security cameras!", hub.talkText.text);
@@ -76,7 +76,7 @@ public class J08MissionGiver
         Assert.Equal(0, HubCanvas.newMission);
         Assert.InRange(NPCTalk.target, 1, 8);
 
-        NPCTalk.target = 8; NPCTalk.goal = 1; NPCTalk.floorGoal = 3; NPCTalk.chalTarget = 2; NPCTalk.chalgoal = 300;
+        NPCTalk.target = 8; NPCTalk.goal = 1; NPCTalk.floorGoal = 3; NPCTalk.chalTarget = 2; NPCTalk.chalGoal = 300;
         Talk();
         Assert.Equal("ELIMINATE A PAMP GUARDIAN ON FLOOR -3", hub.talkText.text);
         int reward = int.Parse(HubCanvas.reward);

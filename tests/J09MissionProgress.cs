@@ -6,14 +6,14 @@ using Xunit;
 // board shows the record.
 public class J09MissionProgress
 {
-    void Accept(int target, int goal, bool challenge, int chalTarget = 0, int chalgoal = 0)
+    void Accept(int target, int goal, bool challenge, int chalTarget = 0, int chalGoal = 0)
     {
         CurrentMission.active = CurrentMission.complete = CurrentMission.failed = CurrentMission.mishStated = false;
         CurrentMission.current = 0;
         HubMissionStats.completed = HubMissionStats.failed = 0;
         CanvasCont.mishEndPanTimer = 0;
         NPCTalk.target = target; NPCTalk.goal = goal;
-        NPCTalk.chalTarget = chalTarget; NPCTalk.chalgoal = chalgoal;
+        NPCTalk.chalTarget = chalTarget; NPCTalk.chalGoal = chalGoal;
         HubCanvas.challenge = challenge;
         Host.Make("HubCanvas", active: false).AddComponent<HubCanvas>().AcceptMission();
     }
