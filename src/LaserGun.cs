@@ -12,16 +12,14 @@ public class LaserGun : MonoBehaviour
 	public bool flame;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		lr = GetComponent<LineRenderer>();
 		light = GetComponentInChildren<Light>();
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		if (flame == false)
 		{

@@ -7,8 +7,7 @@ public class LaserOuch : MonoBehaviour
 	int damage;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		timer = 0.25f;
 		col = GetComponent<SphereCollider>();
@@ -28,8 +27,7 @@ public class LaserOuch : MonoBehaviour
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		timer -= Time.deltaTime;
 		// Hurts only during the first 0.25 s; the object is removed about 4 s later.
