@@ -62,7 +62,7 @@ public class EnemySpawnZone : MonoBehaviour
     private float bossSpawner;
 
     private int ghostChance;
-    private bool ghosta;
+    private bool spawnGhosts;
 
     private int spookySpawner;
     private bool spookySpawned;
@@ -96,10 +96,10 @@ public class EnemySpawnZone : MonoBehaviour
         // spawned with ghost set.
         if(ghostChance < RandomMaster.level)
         {
-            ghosta = true;
+            spawnGhosts = true;
         }else
         {
-            ghosta = false;
+            spawnGhosts = false;
         }
 
         bossActive = false;
@@ -438,7 +438,7 @@ public class EnemySpawnZone : MonoBehaviour
             // Values shrink as level rises: level 6 gives 5 - 3 = 2, and from level 11 up the
             // value goes negative.
             enemys.GetComponent<Enemy>().acc = 5 - (RandomMaster.level * 0.5f);
-            enemys.GetComponent<Enemy>().ghost = ghosta;
+            enemys.GetComponent<Enemy>().ghost = spawnGhosts;
             enemys.GetComponent<Enemy>().objective = false;
             enemys.GetComponent<Enemy>().range = 18 + Difficulty.dif;
             enemys.GetComponent<Enemy>().distance = 8;
@@ -463,7 +463,7 @@ public class EnemySpawnZone : MonoBehaviour
                 // Integer division: level 3 gives 1, and level 1 would give 0.
                 enemys.GetComponent<Enemy>().maxHealth = RandomMaster.level / 2;
                 enemys.GetComponent<Enemy>().acc = 1;
-                enemys.GetComponent<Enemy>().ghost = ghosta;
+                enemys.GetComponent<Enemy>().ghost = spawnGhosts;
                 enemys.GetComponent<Enemy>().objective = false;
                 enemys.GetComponent<Enemy>().range = 14 + Difficulty.dif;
                 enemys.GetComponent<Enemy>().distance = 6;
@@ -484,7 +484,7 @@ public class EnemySpawnZone : MonoBehaviour
             enemys.GetComponent<Enemy>().maxHealth = RandomMaster.level * 2;
             enemys.GetComponent<Enemy>().acc = 7 - (RandomMaster.level * 0.5f);
             enemys.GetComponent<Enemy>().objective = false;
-            enemys.GetComponent<Enemy>().ghost = ghosta;
+            enemys.GetComponent<Enemy>().ghost = spawnGhosts;
             enemys.GetComponent<Enemy>().range = 30 + Difficulty.dif;
             enemys.GetComponent<Enemy>().distance = 6;
             enemys.GetComponent<Enemy>().rateMin = 1;
@@ -504,7 +504,7 @@ public class EnemySpawnZone : MonoBehaviour
                 GameObject enemys = Instantiate(enemy4, this.transform.position, this.transform.rotation);
                 enemys.GetComponent<Enemy>().maxHealth = RandomMaster.level * 3;
                 enemys.GetComponent<Enemy>().acc = 9 - (RandomMaster.level * 0.5f);
-                enemys.GetComponent<Enemy>().ghost = ghosta;
+                enemys.GetComponent<Enemy>().ghost = spawnGhosts;
                 enemys.GetComponent<Enemy>().objective = false;
                 enemys.GetComponent<Enemy>().range = 30 + Difficulty.dif;
                 enemys.GetComponent<Enemy>().distance = 8;
@@ -530,7 +530,7 @@ public class EnemySpawnZone : MonoBehaviour
                 GameObject enemys = Instantiate(enemy5, this.transform.position, this.transform.rotation);
                 enemys.GetComponent<Enemy>().maxHealth = RandomMaster.level * 2;
                 enemys.GetComponent<Enemy>().acc = 20 - (RandomMaster.level * 0.5f);
-                enemys.GetComponent<Enemy>().ghost = ghosta;
+                enemys.GetComponent<Enemy>().ghost = spawnGhosts;
                 enemys.GetComponent<Enemy>().objective = false;
                 enemys.GetComponent<Enemy>().range = 30 + Difficulty.dif;
                 enemys.GetComponent<Enemy>().distance = 10;

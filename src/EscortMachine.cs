@@ -71,7 +71,7 @@ public class EscortMachine : MonoBehaviour {
 		{
 			// The integer Random.Range returns 10 to 19, so a new speed between 2 and 6 is picked
 			// every 10 to 19 seconds.
-			changeSpeed = (int)Random.Range (10,20);
+			changeSpeed = Random.Range (10,20);
 			speed = Random.Range (2f, 6f);
 		}
 		if (target != null) 
@@ -231,7 +231,6 @@ public class EscortMachine : MonoBehaviour {
 			line.SetColors(Color.yellow, Color.yellow);
 		}   
 
-		var path = this.path;
 		line.SetVertexCount(path.corners.Length);
 		// The line is hidden unless T is held, but its points still update on every path check.
 		line.enabled = drawLine;
