@@ -87,7 +87,7 @@ public class ExplodeBot : MonoBehaviour {
 			light.enabled = false;
 		}
 		if (bleeps > 25) {
-			GameObject boom = Instantiate (explosion, transform.position, Quaternion.identity) as GameObject;
+			GameObject boom = Instantiate (explosion, transform.position, Quaternion.identity);
 			Destroy (this.gameObject);
 		}
 	}

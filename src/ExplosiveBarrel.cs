@@ -33,7 +33,7 @@ public class ExplosiveBarrel : MonoBehaviour {
 	{
 		if (RandomMaster.level > 3) {
 			if (explodeBotChance == 0) {
-				GameObject bob = Instantiate (explodeBot, transform.position, transform.rotation) as GameObject;
+				GameObject bob = Instantiate (explodeBot, transform.position, transform.rotation);
 				bob.GetComponent<ExplodeBot> ().randomOne = true;
 				Destroy (this.gameObject);
 			}
@@ -44,7 +44,7 @@ public class ExplosiveBarrel : MonoBehaviour {
 			if (explodeTime <= 0) {
 				CameraShake.shakeAmount = 0.3f;
 				CameraShake.shakeDuration = 0.5f;
-				GameObject boom = Instantiate (explosion, transform.position, Quaternion.identity) as GameObject;
+				GameObject boom = Instantiate (explosion, transform.position, Quaternion.identity);
 				Destroy (this.gameObject);
 			}
 		}

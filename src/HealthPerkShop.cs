@@ -289,9 +289,7 @@ public class HealthPerkShop : MonoBehaviour
                             ChallengePan.perkName = "+ MAX HEALTH";
                             ChallengePan.textCol = Color.green;
 
-                            int tempHealth = Perks.maxHealth;
-
-                            ChallengePan.perkCurrent = "Extra health. (Current: " + tempHealth.ToString() + ")";
+                            ChallengePan.perkCurrent = "Extra health. (Current: " + Perks.maxHealth.ToString() + ")";
                         }
 
 
@@ -365,9 +363,7 @@ public class HealthPerkShop : MonoBehaviour
                             ChallengePan.perkName = "+ MAX HEALTH";
                             ChallengePan.textCol = Color.green;
 
-                            int tempHealth = Perks.maxHealth;
-
-                            ChallengePan.perkCurrent = "Extra health. (Current: " + tempHealth.ToString() + ")";
+                            ChallengePan.perkCurrent = "Extra health. (Current: " + Perks.maxHealth.ToString() + ")";
                         }
                     }
                 }

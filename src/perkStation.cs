@@ -233,7 +233,7 @@ public class perkStation : MonoBehaviour {
         {
             // Adds 2 or 3, since the int upper bound is excluded.
             Perks.cool += Random.Range(2, 4);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.cyan;
             perkMessage.GetComponentInChildren<Text>().text = "+ Gun Cooldown";
             if (!ChallengePan.perkShowing)
@@ -247,7 +247,7 @@ public class perkStation : MonoBehaviour {
         if (perk == 1)
         {
             Perks.multi++;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.cyan;
             perkMessage.GetComponentInChildren<Text>().text = "+ Multiplier";
             if (!ChallengePan.perkShowing)
@@ -255,14 +255,14 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ Multiplier";
                 ChallengePan.textCol = Color.cyan;
-                int test = Perks.multi + 1;
-                ChallengePan.perkCurrent = "Current: +" + test.ToString() + " per kill";
+                int current = Perks.multi + 1;
+                ChallengePan.perkCurrent = "Current: +" + current.ToString() + " per kill";
             }
         }
         if (perk == 2)
         {
             Perks.ammo++;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.yellow;
             perkMessage.GetComponentInChildren<Text>().text = "+ Ammo for kills";
             if (!ChallengePan.perkShowing)
@@ -276,7 +276,7 @@ public class perkStation : MonoBehaviour {
         if (perk == 3)
         {
             Perks.shop += 0.1f;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.magenta;
             perkMessage.GetComponentInChildren<Text>().text = "- Shop Prices";
             if (!ChallengePan.perkShowing)
@@ -285,13 +285,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkName = "- Shop Prices";
                 ChallengePan.textCol = Color.magenta;
                 // Shown as the share of the base price. Example: shop 1.2 gives 83%.
-                float test = 100 / Perks.shop;
-                ChallengePan.perkCurrent = "Shop prices are reduced. (Current: " + test.ToString("F0") + "%)";
+                float current = 100 / Perks.shop;
+                ChallengePan.perkCurrent = "Shop prices are reduced. (Current: " + current.ToString("F0") + "%)";
             }
         }
         if(perk == 4){
             Perks.explode += Random.Range(1, 4);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.red;
             perkMessage.GetComponentInChildren<Text>().text = "+ Explosive Bullet Chance";
             if (!ChallengePan.perkShowing)
@@ -299,13 +299,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ Explosive Bullet Chance";
                 ChallengePan.textCol = Color.red;
-                int test = Perks.explode + UpgradePan.explosive;
-                ChallengePan.perkCurrent = "Chance a bullet will explode on impact. (Current: " + test.ToString() + "%)";
+                int current = Perks.explode + UpgradePan.explosive;
+                ChallengePan.perkCurrent = "Chance a bullet will explode on impact. (Current: " + current.ToString() + "%)";
             }
         }
         if(perk == 5){
             Perks.maxAmmo += 25;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.yellow;
             perkMessage.GetComponentInChildren<Text>().text = "+ MAX AMMO";
             if (!ChallengePan.perkShowing)
@@ -313,13 +313,12 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ MAX AMMO";
                 ChallengePan.textCol = Color.yellow;
-                int test = Perks.maxAmmo;
-                ChallengePan.perkCurrent = "You can carry extra ammo. (Current: " + test.ToString() + ")";
+                ChallengePan.perkCurrent = "You can carry extra ammo. (Current: " + Perks.maxAmmo.ToString() + ")";
             }
         }
         if(perk == 6){
             Perks.maxHealth += 20;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.green;
             perkMessage.GetComponentInChildren<Text>().text = "+ MAX HEALTH";
             if (!ChallengePan.perkShowing)
@@ -327,13 +326,12 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ MAX HEALTH";
                 ChallengePan.textCol = Color.green;
-                int test = Perks.maxHealth;
-                ChallengePan.perkCurrent = "Extra health. (Current: " + test.ToString() + ")";
+                ChallengePan.perkCurrent = "Extra health. (Current: " + Perks.maxHealth.ToString() + ")";
             }
         }
         if(perk == 7){
             Perks.explodeRadius += 0.25f;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.cyan;
             perkMessage.GetComponentInChildren<Text>().text = "+ Explosion Radius";
             if (!ChallengePan.perkShowing)
@@ -341,13 +339,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ explosion radius";
                 ChallengePan.textCol = Color.cyan;
-                float test = 3 + Perks.explodeRadius;
-                ChallengePan.perkCurrent = "Explosions have a larger radius. (Current: " + test.ToString("F2") + ")";
+                float current = 3 + Perks.explodeRadius;
+                ChallengePan.perkCurrent = "Explosions have a larger radius. (Current: " + current.ToString("F2") + ")";
             }
         }
         if(perk == 8){
             Perks.expodeBurn += Random.Range(2, 4);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = new Color(1f, 0.64f, 0f);
             perkMessage.GetComponentInChildren<Text>().text = "+ BURN TIME";
             if (!ChallengePan.perkShowing)
@@ -355,13 +353,12 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ BURN TIME";
                 ChallengePan.textCol = new Color(1f, 0.64f, 0f);
-                int test = Perks.expodeBurn;
-                ChallengePan.perkCurrent = "Explosions and bullets burn enemies for longer. (Current: " + test.ToString() + " seconds)";
+                ChallengePan.perkCurrent = "Explosions and bullets burn enemies for longer. (Current: " + Perks.expodeBurn.ToString() + " seconds)";
             }
         }
         if(perk == 9){
             Perks.grenadeDrop += 5;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.magenta;
             perkMessage.GetComponentInChildren<Text>().text = "+ Enemies Drop Grenades";
             if (!ChallengePan.perkShowing)
@@ -369,8 +366,7 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ Enemies Drop Grenades";
                 ChallengePan.textCol = Color.magenta;
-                int test = Perks.grenadeDrop;
-                ChallengePan.perkCurrent = "Chance enemies drop grenades when they are killed. (Current: " + test.ToString() + "%)";
+                ChallengePan.perkCurrent = "Chance enemies drop grenades when they are killed. (Current: " + Perks.grenadeDrop.ToString() + "%)";
             }
         }
         if(perk == 10){
@@ -379,7 +375,7 @@ public class perkStation : MonoBehaviour {
             if(Perks.turretRate > -1.5f){
                 Perks.turretRate -= 0.25f;
             }
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.grey;
             perkMessage.GetComponentInChildren<Text>().text = "+ Turret Fire Rate";
             if (!ChallengePan.perkShowing)
@@ -387,13 +383,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ Turret Fire Rate";
                 ChallengePan.textCol = Color.grey;
-                float test = 2 + Perks.turretRate;
-                ChallengePan.perkCurrent = "Increase the reload speed of all turrets. (Current: " + test.ToString() + " seconds)";
+                float current = 2 + Perks.turretRate;
+                ChallengePan.perkCurrent = "Increase the reload speed of all turrets. (Current: " + current.ToString() + " seconds)";
             }
         }
         if(perk == 11){
             Perks.shopStock++;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.magenta;
             perkMessage.GetComponentInChildren<Text>().text = "+ Shop Stock";
             if (!ChallengePan.perkShowing)
@@ -406,7 +402,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 12){
             Perks.regen++;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.green;
             perkMessage.GetComponentInChildren<Text>().text = "+ Health REGEN Speed";
             if (!ChallengePan.perkShowing)
@@ -414,14 +410,14 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ Health REGEN Speed";
                 ChallengePan.textCol = Color.green;
-                int test = UpgradePan.regen + Perks.regen;
-                ChallengePan.perkCurrent = "Your health regenerates faster. (Current: +" + test.ToString() + " per second)";
+                int current = UpgradePan.regen + Perks.regen;
+                ChallengePan.perkCurrent = "Your health regenerates faster. (Current: +" + current.ToString() + " per second)";
             }
         }
         if(perk == 13){
             // Adds 3 to 9.
             Perks.torchRange += Random.Range(3, 10);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.white;
             perkMessage.GetComponentInChildren<Text>().text = "+ Torch Range";
             if (!ChallengePan.perkShowing)
@@ -436,7 +432,7 @@ public class perkStation : MonoBehaviour {
             // Scales with level: on level 1 the range is 1 to 1, so it always adds 1. On level 5
             // it adds 1 to 5.
             Perks.damage += Random.Range(1, RandomMaster.level+ 1);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.red;
             perkMessage.GetComponentInChildren<Text>().text = "+ EXTRA DAMAGE";
             if (!ChallengePan.perkShowing)
@@ -444,13 +440,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ EXTRA DAMAGE";
                 ChallengePan.textCol = Color.red;
-                int test = Perks.damage + UpgradePan.damage;
-                ChallengePan.perkCurrent = "You deal extra damage on top of your gun's base damage. (Current: Base Damage +" + test.ToString() + ")";
+                int current = Perks.damage + UpgradePan.damage;
+                ChallengePan.perkCurrent = "You deal extra damage on top of your gun's base damage. (Current: Base Damage +" + current.ToString() + ")";
             }
         }
         if(perk == 15){
             Perks.heat++;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.yellow;
             perkMessage.GetComponentInChildren<Text>().text = "- Bullet Heat";
             if (!ChallengePan.perkShowing)
@@ -458,13 +454,12 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "- Bullet Heat";
                 ChallengePan.textCol = Color.yellow;
-                float test = Perks.heat;
-                ChallengePan.perkCurrent = "Your bullets are less hot, making overheating happen less. (Current: -" + test.ToString() + ")";
+                ChallengePan.perkCurrent = "Your bullets are less hot, making overheating happen less. (Current: -" + Perks.heat.ToString() + ")";
             }
         }
         if(perk == 16){
             Perks.crit += Random.Range(1, 4);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.cyan;
             perkMessage.GetComponentInChildren<Text>().text = "+ CRITICAL CHANCE";
             if (!ChallengePan.perkShowing)
@@ -472,13 +467,12 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ CRITICAL CHANCE";
                 ChallengePan.textCol = Color.cyan;
-                int test = Perks.crit;
-                ChallengePan.perkCurrent = "More chance of a critical hit, dealing double damage. (Current: +" + test.ToString() + "%)";
+                ChallengePan.perkCurrent = "More chance of a critical hit, dealing double damage. (Current: +" + Perks.crit.ToString() + "%)";
             }
         }
         if(perk == 17){
             Perks.walkSpeed += 0.5f;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.white;
             perkMessage.GetComponentInChildren<Text>().text = "+ Movement Speed";
             if (!ChallengePan.perkShowing)
@@ -486,13 +480,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ Movement Speed";
                 ChallengePan.textCol = Color.white;
-                float test = Perks.walkSpeed + 8;
-                ChallengePan.perkCurrent = "Move slightly faster. (Current: " + test.ToString("F1") + ")";
+                float current = Perks.walkSpeed + 8;
+                ChallengePan.perkCurrent = "Move slightly faster. (Current: " + current.ToString("F1") + ")";
             }
         }
         if(perk == 18){
             Perks.jumpHeight += 0.5f;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.white;
             perkMessage.GetComponentInChildren<Text>().text = "+ Jump Height";
             if (!ChallengePan.perkShowing)
@@ -500,13 +494,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ Jump Height";
                 ChallengePan.textCol = Color.white;
-                float test = Perks.jumpHeight + 6;
-                ChallengePan.perkCurrent = "Jump slightly higher. (Current: " + test.ToString("F1") + ")";
+                float current = Perks.jumpHeight + 6;
+                ChallengePan.perkCurrent = "Jump slightly higher. (Current: " + current.ToString("F1") + ")";
             }
         }
         if(perk == 19){
             Perks.focus += 2;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.cyan;
             perkMessage.GetComponentInChildren<Text>().text = "+ Focus Time";
             if (!ChallengePan.perkShowing)
@@ -514,8 +508,8 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ Focus Time";
                 ChallengePan.textCol = Color.cyan;
-                int test = 10 + Perks.focus;
-                ChallengePan.perkCurrent = "The focus ability lasts longer. (Current: " + test.ToString() + " seconds)";
+                int current = 10 + Perks.focus;
+                ChallengePan.perkCurrent = "The focus ability lasts longer. (Current: " + current.ToString() + " seconds)";
             }
         }
         if(perk == 20){
@@ -523,7 +517,7 @@ public class perkStation : MonoBehaviour {
             if(Perks.quickExit > 1){
                 Perks.quickExit--;
             }
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.yellow;
             perkMessage.GetComponentInChildren<Text>().text = "Quick Exit";
             if (!ChallengePan.perkShowing)
@@ -539,7 +533,7 @@ public class perkStation : MonoBehaviour {
             // instead.
             if(Perks.burning == 0){
                 Perks.burning = 1;
-                GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+                GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
                 perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = new Color(1f, 0.64f, 0f);
                 perkMessage.GetComponentInChildren<Text>().text = "BURNING BULLETS";
                 if (!ChallengePan.perkShowing)
@@ -552,7 +546,7 @@ public class perkStation : MonoBehaviour {
             }
             else{
                 Perks.burnDamage++;
-                GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+                GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
                 perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = new Color(1f, 0.64f, 0f);
                 perkMessage.GetComponentInChildren<Text>().text = "+ BURNING DAMAGE";
                 if (!ChallengePan.perkShowing)
@@ -566,7 +560,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 22){
             Perks.explodeProtect++;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.green;
             perkMessage.GetComponentInChildren<Text>().text = "+ EXPLOSION PROTECTION";
             if (!ChallengePan.perkShowing)
@@ -574,8 +568,8 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ EXPLOSION PROTECTION";
                 ChallengePan.textCol = Color.green;
-                int test = Perks.explodeProtect*10;
-                ChallengePan.perkCurrent = "Explosions hurt you slightly less. (Current: -" + test.ToString() + "% explosion damage)";
+                int current = Perks.explodeProtect*10;
+                ChallengePan.perkCurrent = "Explosions hurt you slightly less. (Current: -" + current.ToString() + "% explosion damage)";
             }
             // At 10 or more stacks, a persistent achievement flag is set and saved.
             if(Perks.explodeProtect >= 10){
@@ -587,7 +581,7 @@ public class perkStation : MonoBehaviour {
         if(perk == 23){
             // Grows with level: 10 per level, so 30 on level 3.
             Perks.explodeDamage += 10*RandomMaster.level;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.red;
             perkMessage.GetComponentInChildren<Text>().text = "+ EXPLOSION DAMAGE";
             if (!ChallengePan.perkShowing)
@@ -595,13 +589,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ EXPLOSION DAMAGE";
                 ChallengePan.textCol = Color.red;
-                int test = UpgradePan.explodeDam + Perks.explodeDamage;
-                ChallengePan.perkCurrent = "Explosions do more damage to enemies. (Current: " + test.ToString() + ")";
+                int current = UpgradePan.explodeDam + Perks.explodeDamage;
+                ChallengePan.perkCurrent = "Explosions do more damage to enemies. (Current: " + current.ToString() + ")";
             }
         }
         if(perk == 24){
             Perks.sprint += 0.5f;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.white;
             perkMessage.GetComponentInChildren<Text>().text = "+ SPRINT SPEED";
             if (!ChallengePan.perkShowing)
@@ -609,13 +603,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ SPRINT SPEED";
                 ChallengePan.textCol = Color.white;
-                float test = Perks.sprint + Perks.walkSpeed + 8;
-                ChallengePan.perkCurrent = "Sprint slightly faster (Current: "+test.ToString("F1")+")";
+                float current = Perks.sprint + Perks.walkSpeed + 8;
+                ChallengePan.perkCurrent = "Sprint slightly faster (Current: "+current.ToString("F1")+")";
             }
         }
         if(perk == 25){
             Perks.stunChance += Random.Range(1, 4);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.cyan;
             perkMessage.GetComponentInChildren<Text>().text = "+ ELECTRIC SHOCK CHANCE";
             if (!ChallengePan.perkShowing)
@@ -629,7 +623,7 @@ public class perkStation : MonoBehaviour {
         if(perk == 26){
             // Adds 1 to 4.
             Perks.stunTime += Random.Range(1, 5);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.cyan;
             perkMessage.GetComponentInChildren<Text>().text = "+ STUN TIME";
             if (!ChallengePan.perkShowing)
@@ -642,7 +636,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 27){
             Perks.headBonus++;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.red;
             perkMessage.GetComponentInChildren<Text>().text = "HEADHUNTER";
             if (!ChallengePan.perkShowing)
@@ -655,7 +649,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 28){
             Perks.parts++;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.grey;
             perkMessage.GetComponentInChildren<Text>().text = "SCAVENGER";
             if (!ChallengePan.perkShowing)
@@ -663,13 +657,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "SCAVENGER";
                 ChallengePan.textCol = Color.grey;
-                int test = Perks.parts*20;
-                ChallengePan.perkCurrent = "Scavenge more scrap parts from destroyed enemies. (Current: + " + test.ToString() + "%)";
+                int current = Perks.parts*20;
+                ChallengePan.perkCurrent = "Scavenge more scrap parts from destroyed enemies. (Current: + " + current.ToString() + "%)";
             }
         }
         if(perk == 29){
             Perks.partPrice += 0.1f;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.grey;
             perkMessage.GetComponentInChildren<Text>().text = "MECHANIC";
             if (!ChallengePan.perkShowing)
@@ -678,13 +672,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkName = "MECHANIC";
                 ChallengePan.textCol = Color.grey;
                 // Same inverse display as shop prices. Example: partPrice 1.25 gives 80%.
-                float test = 100/Perks.partPrice;
-                ChallengePan.perkCurrent = "Less scrap parts needed to repair turrets and droids. (Current: " + test.ToString("F0")+ "%)";
+                float current = 100/Perks.partPrice;
+                ChallengePan.perkCurrent = "Less scrap parts needed to repair turrets and droids. (Current: " + current.ToString("F0")+ "%)";
             }
         }
         if(perk == 30){
             Perks.oxygen += 0.1f;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.white;
             perkMessage.GetComponentInChildren<Text>().text = "+ OXYGEN TANK CAPACITY";
             if (!ChallengePan.perkShowing)
@@ -697,7 +691,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 31){
             Perks.bounces++;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.yellow;
             perkMessage.GetComponentInChildren<Text>().text = "+ RICOCHET";
             if (!ChallengePan.perkShowing)
@@ -711,7 +705,7 @@ public class perkStation : MonoBehaviour {
         if(perk == 32){
             // Adds 3 to 7, since the int upper bound is excluded.
             Perks.grenBurn += Random.Range(3, 8);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = new Color(1f, 0.64f, 0f);
             perkMessage.GetComponentInChildren<Text>().text = "+ GRENADE BURN CHANCE";
             if (!ChallengePan.perkShowing)
@@ -724,7 +718,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 33){
             Perks.grenShock += Random.Range(3, 8);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.cyan;
             perkMessage.GetComponentInChildren<Text>().text = "+ GRENADE SHOCK CHANCE";
             if (!ChallengePan.perkShowing)
@@ -737,7 +731,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 34){
             Perks.wage += 5;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.yellow;
             perkMessage.GetComponentInChildren<Text>().text = "+ MINIMUM WAGE";
             if (!ChallengePan.perkShowing)
@@ -750,7 +744,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 35){
             Perks.tempBonus += 10;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.white;
             perkMessage.GetComponentInChildren<Text>().text = "+ TEMPORARY BONUS TIME";
             if (!ChallengePan.perkShowing)
@@ -763,7 +757,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 36){
             Perks.gunRate += 0.2f;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.yellow;
             perkMessage.GetComponentInChildren<Text>().text = "+ GUN FIRE RATE";
             if (!ChallengePan.perkShowing)
@@ -776,7 +770,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 37){
             Perks.gunDam += 0.25f;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.red;
             perkMessage.GetComponentInChildren<Text>().text = "+ GUN BASE DAMAGE";
             if (!ChallengePan.perkShowing)
@@ -784,14 +778,14 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkTimer = 4;
                 ChallengePan.perkName = "+ GUN BASE DAMAGE";
                 ChallengePan.textCol = Color.red;
-                float test = Perks.gunDam*100;
-                ChallengePan.perkCurrent = "Your gun deals more base damage! (Current: "+test.ToString()+"%)";
+                float current = Perks.gunDam*100;
+                ChallengePan.perkCurrent = "Your gun deals more base damage! (Current: "+current.ToString()+"%)";
             }
         }
         if(perk == 38){
             // Adds 2 to 5.
             Perks.homingBullet += Random.Range(2, 6);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.cyan;
             perkMessage.GetComponentInChildren<Text>().text = "+ HOMING BULLET CHANCE";
             if (!ChallengePan.perkShowing)
@@ -804,7 +798,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 39){
             Perks.nocturnal += 0.1f;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.grey;
             perkMessage.GetComponentInChildren<Text>().text = "+ NOCTURNAL DAMAGE";
             if (!ChallengePan.perkShowing)
@@ -813,13 +807,13 @@ public class perkStation : MonoBehaviour {
                 ChallengePan.perkName = "+ NOCTURNAL DAMAGE";
                 ChallengePan.textCol = Color.grey;
                 // Shown as a whole percentage. Example: 0.3 gives 30%.
-                int test = Mathf.RoundToInt(Perks.nocturnal*100);
-                ChallengePan.perkCurrent = "Increased Gun base damage when the floor power reaches 0% (Current: +" + test.ToString()+"% gun base damage)";
+                int current = Mathf.RoundToInt(Perks.nocturnal*100);
+                ChallengePan.perkCurrent = "Increased Gun base damage when the floor power reaches 0% (Current: +" + current.ToString()+"% gun base damage)";
             }
         }
         if(perk == 40){
             Perks.leech++;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.green;
             perkMessage.GetComponentInChildren<Text>().text = "+ HEALTH LEECH";
             if (!ChallengePan.perkShowing)
@@ -832,7 +826,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 41){
             Perks.shield += 25;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.yellow;
             perkMessage.GetComponentInChildren<Text>().text = "+ SHIELD";
             if (!ChallengePan.perkShowing)
@@ -845,7 +839,7 @@ public class perkStation : MonoBehaviour {
         }
         if(perk == 42){
             Perks.turDam += 5;
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.grey;
             perkMessage.GetComponentInChildren<Text>().text = "+ Turret Damage";
             if (!ChallengePan.perkShowing)
@@ -859,7 +853,7 @@ public class perkStation : MonoBehaviour {
         if(perk == 43){
             // Adds 1 to 9, since the int upper bound is excluded.
             Perks.hackSpeed += Random.Range(1,10);
-            GameObject perkMessage = (GameObject)Instantiate(message, from.position, Quaternion.identity);
+            GameObject perkMessage = Instantiate(message, from.position, Quaternion.identity);
             perkMessage.GetComponentInChildren<Text>().GetComponent<Graphic>().color = Color.white;
             perkMessage.GetComponentInChildren<Text>().text = "+ Hacking Speed";
             if (!ChallengePan.perkShowing)
