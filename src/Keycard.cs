@@ -4,15 +4,13 @@ using UnityEngine.UI;
 public class Keycard : MonoBehaviour
 {
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		
 	}
