@@ -204,12 +204,12 @@ public class Bullet : MonoBehaviour
             if (SlowMo.slowJuice > 0)
             {
                 speed = 60;
-                transform.Translate(Vector3.forward * Time.deltaTime * 60);
+                transform.Translate(Vector3.forward * Time.deltaTime * speed);
             }
             else
             {
                 speed = 20;
-                transform.Translate(Vector3.forward * Time.deltaTime * 20);
+                transform.Translate(Vector3.forward * Time.deltaTime * speed);
             }
             // Only a homing bullet turns; it keeps flying straight while no enemy is found.
             if (target != null)
@@ -260,12 +260,12 @@ public class Bullet : MonoBehaviour
                 if (SlowMo.slowJuice > 0)
                 {
                     speed = 150;
-                    transform.Translate(Vector3.forward * Time.deltaTime * 150);
+                    transform.Translate(Vector3.forward * Time.deltaTime * speed);
                 }
                 else
                 {
                     speed = 65;
-                    transform.Translate(Vector3.forward * Time.deltaTime * 65);
+                    transform.Translate(Vector3.forward * Time.deltaTime * speed);
                 }
             }
 
@@ -277,7 +277,7 @@ public class Bullet : MonoBehaviour
             // Homing turret bullets already moved above.
             if (homing == false)
             {
-                transform.Translate(Vector3.forward * Time.deltaTime * 35);
+                transform.Translate(Vector3.forward * Time.deltaTime * speed);
             }
 
             if (explosive == true)
@@ -297,7 +297,7 @@ public class Bullet : MonoBehaviour
 	}
 
     /// <summary>
-    /// Sets target to the nearest "Enemy" by squared distance; the returned value is always null.
+    /// Sets target to the nearest "Enemy" by squared distance and returns it.
     /// </summary>
     public GameObject FindClosestEnemy()
     {

@@ -25,8 +25,6 @@ public class Shopkeeper : MonoBehaviour
         // parts and 1800 divided by Perks.shop gold. Random.Range on ints leaves out the top
         // value.
         selling = RandomMaster.level * Random.Range(10, 50);
-        // The product and the division are integers when Perks.shop is an int, so the division
-        // truncates before RoundToInt.
         cost = Mathf.RoundToInt(RandomMaster.level * Random.Range(500, 750) / Perks.shop);
     }
 
