@@ -13,16 +13,14 @@ public class KeycardDoor : MonoBehaviour
 	NavMeshObstacle obs;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		open = false;
 		obs = GetComponent<NavMeshObstacle>();
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		// Carving is off while ShowGoldenPath.checker is 1 and on otherwise.
 		if (ShowGoldenPath.checker == 1)

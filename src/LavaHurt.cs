@@ -7,15 +7,13 @@ public class LavaHurt : MonoBehaviour
 	int damage;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		if (RandomMaster.hell == false)
 		{

@@ -10,8 +10,7 @@ public class LiftTest : MonoBehaviour
 	float timer = 6.0f;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		// Travels 5 units along its up axis at 1 unit per second and reverses every 6 seconds.
 		targetPos = transform.position;
@@ -20,8 +19,7 @@ public class LiftTest : MonoBehaviour
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		timer -= Time.deltaTime;
 		if (timer <= 0)

@@ -8,16 +8,14 @@ public class LightFlicker : MonoBehaviour
 	float timer;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		light = GetComponent<Light>();
         timer = Random.Range(0f, 3f);
     }
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		timer -= Time.deltaTime;
 		if (timer <= 0)

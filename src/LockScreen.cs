@@ -33,8 +33,7 @@ public class LockScreen : MonoBehaviour
 	float openSpeed;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		openSpeed = Random.Range(0.2f, 0.4f);
 		gotPos = false;
@@ -55,8 +54,7 @@ public class LockScreen : MonoBehaviour
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		if (RandomMaster.reallyReady == true && objectToHide != null)
 		{

@@ -10,15 +10,13 @@ public class LockScreenButton : MonoBehaviour
 	Text text;
 
 	// Use this for initialization
-	void Start 
-	()
+	void Start ()
 	{
 		text = canvas.GetComponentInChildren<Text>();
 	}
 	
 	// Update is called once per frame
-	void Update 
-	()
+	void Update ()
 	{
 		// The prompt shows only while the player is inside the trigger.
 		canvas.SetActive(nearPlayer);
