@@ -83,11 +83,11 @@ public class FuelDoor : MonoBehaviour {
         if (activated)
         {
 
-            float a = openSpeed * Time.deltaTime;
+            float step = openSpeed * Time.deltaTime;
 
             // If activated before targetPos was captured, this moves toward the serialized
             // targetPos value.
-            objectToHide.transform.position = Vector3.MoveTowards(objectToHide.transform.position, targetPos, a);
+            objectToHide.transform.position = Vector3.MoveTowards(objectToHide.transform.position, targetPos, step);
         }
     }
 }

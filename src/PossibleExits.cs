@@ -49,8 +49,8 @@ public class PossibleExits : MonoBehaviour {
 			if (chance == 0) {
 				if (transform.position != otherExit.transform.position) {
 					if (doneOtherWall == false) {
-						GameObject clone3 = Instantiate (wallToReplace, otherExit.transform.position, otherExit.transform.rotation);
-						clone3.transform.parent = parent;
+						GameObject wall = Instantiate (wallToReplace, otherExit.transform.position, otherExit.transform.rotation);
+						wall.transform.parent = parent;
 						doneOtherWall = true;
 					} else if (otherWallisReady == true) {
 						done = true;
@@ -60,8 +60,8 @@ public class PossibleExits : MonoBehaviour {
 			if (chance == 1) {
 				if (transform.position != otherExit.transform.position) {
 					if (doneOtherWall == false) {
-						GameObject clone4 = Instantiate (wallToReplace, transform.position, transform.rotation);
-						clone4.transform.parent = parent;
+						GameObject wall = Instantiate (wallToReplace, transform.position, transform.rotation);
+						wall.transform.parent = parent;
 						doneOtherWall = true;
 					} else if (otherWallisReady == true) {
 						transform.position = otherExit.transform.position;

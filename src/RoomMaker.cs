@@ -145,7 +145,7 @@ public class RoomMaker : MonoBehaviour {
 						if (RandomMaster.rooms > 0) {
                             if(selected == true)
                             {
-                                GameObject newRoom = (GameObject)Instantiate(rooms[rand], exit.position, exit.rotation);
+                                GameObject newRoom = Instantiate(rooms[rand], exit.position, exit.rotation);
                                  
                                 newRoom.GetComponent<RoomMaker>().prev = this.gameObject;
                                 if(newRoom.GetComponent<RoomMaker>().exit.gameObject.GetComponent<PossibleExits>() != null)
@@ -167,7 +167,7 @@ public class RoomMaker : MonoBehaviour {
 							
 							if (!readying && !RandomMaster.ended) {
 								
-								GameObject endRm = (GameObject)Instantiate (endRooms[endSelect], exit.position, exit.rotation);
+								GameObject endRm = Instantiate (endRooms[endSelect], exit.position, exit.rotation);
 								endRm.GetComponent<RoomMaker> ().prev = this.gameObject;
 								endRm.GetComponent<RoomMaker> ().buildTime = 1;
 								RandomMaster.rooms--;

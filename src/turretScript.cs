@@ -222,9 +222,8 @@ public class turretScript : MonoBehaviour {
     /// </summary>
     public void ResetRotation() {
         resetTimer -= Time.deltaTime;
-        var targetRotation = startLook;
         float step = turn * Time.deltaTime;
-        Vector3 newDir = Vector3.RotateTowards(swiv.transform.forward, targetRotation, step, 0.0F);
+        Vector3 newDir = Vector3.RotateTowards(swiv.transform.forward, startLook, step, 0.0F);
         swiv.transform.rotation = Quaternion.LookRotation(newDir);
         if (resetTimer <= 0) {
             reset = true;
@@ -308,7 +307,7 @@ public class turretScript : MonoBehaviour {
         // does.
         randomExplode = Random.Range(0, 101);
         aud.Play();
-        GameObject newShot = Instantiate(bullet, fireFrom.position, fireFrom.rotation) as GameObject;
+        GameObject newShot = Instantiate(bullet, fireFrom.position, fireFrom.rotation);
         newShot.GetComponent<Bullet>().turret = true;
         if (randomExplode < explodeChance)
         {

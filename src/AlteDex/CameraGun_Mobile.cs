@@ -28,7 +28,7 @@ namespace AlteDex
 				{
 					
 					Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-					GameObject go = GameObject.Instantiate(BallPrefab, transform.position + transform.forward, Quaternion.identity) as GameObject;
+					GameObject go = GameObject.Instantiate(BallPrefab, transform.position + transform.forward, Quaternion.identity);
 					// VelocityChange ignores mass, so every ball leaves at 55 units per second
 					// along the mouse ray.
 					go.GetComponent<Rigidbody>().AddForce(ray.direction*55, ForceMode.VelocityChange);
